@@ -1,0 +1,13 @@
+/*
+ * Holds a static array of five Com slots shared across FormMain instances.
+ */
+using System.Windows.Forms;
+using FenmeLia.Common;
+
+namespace FenmeLia
+{
+    public partial class FormMain : Form
+    {
+        private static Com[] m_Com = new Com[5];
+    }
+}
