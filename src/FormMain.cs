@@ -6,6 +6,68 @@ namespace FenmeLia
 {
     public partial class FormMain : Form
     {
+        private const int SRCCOPY = 0xCC0020;
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
+
+        private Bitmap screenBmp;
+        private string l_readFileName = "";
+        private double plotX1;      // グラフ左端(OLE日付)
+        private double plotX2;      // 1サンプルの幅(日)
+        private CSV m_csv;
+        private GetDeviceInfo m_getDeviceInfo = new GetDeviceInfo();
+        private ScottPlot.Plottable.ScatterPlotList<double>[] pointList = Enumerable.Range(0, 32).Select(_ => new ScottPlot.Plottable.ScatterPlotList<double>()).ToArray();
+
+        public FormMain()
+        {
+            InitializeComponent();
+        }
+
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+        }
+
+        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+        }
+
+        private void 計測開始ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void 計測停止ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void 単位設定ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void chkDispType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void DispView2(int i)
+        {
+        }
+
+        private void PlotWrite()
+        {
+        }
+
+        private void PlotWrite(int count, double step, double last)
+        {
+        }
+
+        private void ClearPlotData()
+        {
+        }
+
+        private void ScottPlotAdd()
+        {
+        }
+
         /// <summary>
         /// 設定ファイルの書き込み
         /// </summary>

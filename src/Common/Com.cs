@@ -200,7 +200,7 @@ namespace FenmeLia.Common
         // (Page3)計測指示「受信計測データの取り込み開始」
         public bool MeasermentStart()
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.DV_READ);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.Meas);
             ComunicationStart();
 
             return true;
@@ -221,7 +221,7 @@ namespace FenmeLia.Common
         // (Page7)設定「送信」
         public bool DVread_Setting()
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SENSOR_LOAD);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.DeviceSet);
             ComunicationStart();
             m_SendData = m_CmdProc.Made70_Setting();
             return SendCmd(m_SendData);
@@ -230,7 +230,7 @@ namespace FenmeLia.Common
         // ロータリーSWの値が変わった場合に送る。
         public bool DVread_Setting2()
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SENSOR_LOAD);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.DeviceSet);
             ComunicationStart();
             m_SendData = m_CmdProc.Made70_Setting();
             return SendCmd(m_SendData);
@@ -239,7 +239,7 @@ namespace FenmeLia.Common
         // ローカル操作
         public bool Send_DeviceRead(int i)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SENSOR_LOAD);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.DeviceSet);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeDeviceRead(i);
             return SendCmd(m_SendData);
@@ -248,7 +248,7 @@ namespace FenmeLia.Common
         // ローカル操作
         public bool Send_DeviceWrite(int i)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SENSOR_LOAD);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.DeviceSet);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeDeviceWrite(i);
             return SendCmd(m_SendData);
@@ -257,7 +257,7 @@ namespace FenmeLia.Common
         // (page 3)計測測指示「計測」
         public bool Send_CM_Meas(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.MODE_MASHING);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SettingEnd);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeCM_Meas(ID);
             Log.Write("CM0-CMD=" + m_SendData);
@@ -267,7 +267,7 @@ namespace FenmeLia.Common
         // (page 7)計測設定
         public bool SendCM_Setting(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.MODE_SETTING);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.SettingStart);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeCM_Setting(ID);
             Log.Write("CM1-CMD=" + m_SendData);
@@ -277,7 +277,7 @@ namespace FenmeLia.Common
         // (page 3)ファイルアップロード指示
         public bool Send_R1(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.FILE_UPLOAD1);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.ReadMode1);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeR1(ID);
             Log.Write("R1-CMD=" + m_SendData);
@@ -287,7 +287,7 @@ namespace FenmeLia.Common
         // (page 7)ファイルアップロード
         public bool Send_W1(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.FILE_UPLOAD2);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.WriteMode1);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeW1(ID);
             Log.Write("W1-CMD=" + m_SendData);
@@ -297,7 +297,7 @@ namespace FenmeLia.Common
         // (page 3)ファイルダウンロード指示
         public bool Send_SD(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.FILE_DOWNLOAD1);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.AdjTime);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeSD(ID);
             Log.Write("SD-CMD=" + m_SendData);
@@ -308,7 +308,7 @@ namespace FenmeLia.Common
         public bool Send_GL(string ID)
         {
             m_ComTimeOut = m_ComTimeOutForLog;
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.REQ_LOG);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.LogGet);
             Data.ClearLogData();
             ComunicationStart();
             m_SendData = m_CmdProc.MadeGL(ID);
@@ -318,7 +318,7 @@ namespace FenmeLia.Common
 
         public void Receive_GL()
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.RECV_LOG);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.LogGet2);
             Data.ClearLogData();
             ComunicationStart();
         }
@@ -326,7 +326,7 @@ namespace FenmeLia.Common
         // (page 8)ログデータ取得
         public bool Send_GL_END(string ID)
         {
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.REQ_LOG);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.LogGet);
             Data.ClearLogData();
             ComunicationStart();
             m_SendData = m_CmdProc.MadeGLEND(ID);
@@ -338,7 +338,7 @@ namespace FenmeLia.Common
         public bool Send_DL(string ID)
         {
             m_ComTimeOut = m_ComTimeOutForLog;
-            m_CmdProc.CmdMode(CmdProc.CmdModeNo.REQ_DOWN_LOG);
+            m_CmdProc.CmdMode(CmdProc.CmdModeNo.LogClaer);
             ComunicationStart();
             m_SendData = m_CmdProc.MadeDL(ID);
             Log.Write("DL-CMD=" + m_SendData);

@@ -1,0 +1,9 @@
+namespace FenmeLia
+{
+    class GetDeviceInfo
+    {
+        public enum STATE { WAIT, END, ERROR }
+        public STATE Stat;
+        public void GatInfo(Common.Com[] com) { }
+    }
+}

@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace FenmeLia
+{
+    public partial class Picture : Form
+    {
+    }
+}
