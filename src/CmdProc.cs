@@ -1056,8 +1056,6 @@ namespace FenmeLia
 
         private string SetValue(int ch)
         {
-            string ChkLmt;
-            ChkLmt = "0";
             double dsp;
 
             if (Def.g_sglKeisuVal[ch] == 1.0 & Def.g_sglOff1Val[ch] == 0.0 & Def.g_sglOff2Val[ch] == 0.0 & Def.g_intDispPoint[ch] == -1)
@@ -1076,18 +1074,35 @@ namespace FenmeLia
             {
                 if (Def.g_ave_disp == 0)
                 {
-                    StructMeasData.MeasData[ch] = (double)((decimal)(StructMeasData.MeasData[ch] + Def.g_sglOff1Val[ch]) * (decimal)Def.g_sglKeisuVal[ch] + (decimal)Def.g_sglOff2Val[ch]);
-                    if (Def.g_intDispPoint[ch] != -1) StructMeasData.MeasData[ch] = Math.Round((StructMeasData.MeasData[ch]), Def.g_intDispPoint[ch], MidpointRounding.AwayFromZero);
+                    StructMeasData.MeasData[ch] = ConvertValue(ch, StructMeasData.MeasData[ch]);
                     dsp = StructMeasData.MeasData[ch];
                 }
                 else
                 {
-                    StructMeasData.Ave[ch] = (double)((decimal)(StructMeasData.Ave[ch] + Def.g_sglOff1Val[ch]) * (decimal)Def.g_sglKeisuVal[ch] + (decimal)Def.g_sglOff2Val[ch]);
-                    if (Def.g_intDispPoint[ch] != -1) StructMeasData.Ave[ch] = Math.Round((StructMeasData.Ave[ch]), Def.g_intDispPoint[ch], MidpointRounding.AwayFromZero);
+                    StructMeasData.Ave[ch] = ConvertValue(ch, StructMeasData.Ave[ch]);
                     dsp = StructMeasData.Ave[ch];
                 }
             }
 
+            return CheckLimit(ch, dsp);
+        }
+
+        /// <summary>
+        /// 係数・オフセット・小数制限による換算
+        /// </summary>
+        public static double ConvertValue(int ch, double value)
+        {
+            value = (double)((decimal)(value + Def.g_sglOff1Val[ch]) * (decimal)Def.g_sglKeisuVal[ch] + (decimal)Def.g_sglOff2Val[ch]);
+            if (Def.g_intDispPoint[ch] != -1) value = Math.Round(value, Def.g_intDispPoint[ch], MidpointRounding.AwayFromZero);
+            return value;
+        }
+
+        /// <summary>
+        /// エラーステータス（1:上限 2:下限 3:低電圧 4:感度不足、なければ0）
+        /// </summary>
+        public static string CheckLimit(int ch, double dsp)
+        {
+            string ChkLmt = "0";
 
             //計測データが上限値を超えていたか
             if (Def.g_chkUpperLimit[ch] == 1 && Def.g_sglUpperLimit[ch] < dsp)
