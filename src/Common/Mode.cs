@@ -327,7 +327,7 @@ namespace FenmeLia.Common
 			// from the full-scale setting instead.
 			if (Mode1WriteData.Mode3SelctCompoundGauge == 1)
 			{
-				ret = 0 - Mode1WriteData.Mode3ScaleFull;
+				ret = 0 - (Double)Mode1WriteData.Mode3ScaleFull;
 			}
 
 			//RangeTermがPressAndCarbでScaleの表示がEnabledならmode2の値を使う
@@ -343,7 +343,7 @@ namespace FenmeLia.Common
 				}
 				if (Mode1WriteData.Mode3SelctCompoundGauge == 1)
 				{
-					ret = 0 - Mode2WriteData.ScaleFull;
+					ret = 0 - (Double)Mode2WriteData.ScaleFull;
 				}
 			}
 			ret *= DecimalpointUnderMagnification();
