@@ -92,6 +92,13 @@ namespace FenmeLia
 
         private bool create_fold = false;
 
+        // CSVタイプ0(従来方式)は全ポート・全チャンネルで1ファイル
+        private static int csv0_cnt = 0;
+        private static int csv0_No = 0;
+        private static bool csv0_fold = false;
+        private static string csv0_FolderName = "";
+        private static string csv0_FileName = "";
+
         Common.Com m_Com;
 
         public enum CmdModeNo : ushort
@@ -766,7 +773,6 @@ namespace FenmeLia
             int i;
             bool check = false;
             string str="";
-            string str2="";
 
             try
             {
@@ -774,6 +780,9 @@ namespace FenmeLia
                 {
                     csv_cnt = 0;
                     csv_No = 0;
+                    csv0_cnt = 0;
+                    csv0_No = 0;
+                    csv0_fold = false;
                     Def.m_flg = false;
                 }
 
@@ -968,43 +977,7 @@ namespace FenmeLia
                         if (csv_cnt == 1)
                         {
                             csv_No = csv_No + 1;
-                            str = Def.DateNow.Year.ToString() +
-                            Def.DateNow.Month.ToString() +
-                            Def.DateNow.Day.ToString();
-                            str = str + "-" +
-                            Def.DateNow.Hour.ToString() +
-                            Def.DateNow.Minute.ToString() +
-                            Def.DateNow.Second.ToString();
-                            str = str + "-" + csv_No.ToString();
-                            string str3;
-                            int index2 = Def.g_strSaveDirPath.LastIndexOf(@"\");
-                            if (index2 >= 0) str2 = Def.g_strSaveDirPath.Substring(index2 + 1);
-
-                            str3 = Def.g_strSaveDirPath + "-" + str;
-
-                            if (create_fold == false)
-                            {
-                                l_strFolderName = str3;
-                                Directory.CreateDirectory(l_strFolderName);
-                                create_fold = true;
-                            }
-
-                            l_strFileName = l_strFolderName + @"\" + str2 + " - " + str;
-
-
-                            l_strFileName = l_strFileName + ".CSV";
-
-                             //csv_headder作成
-
-                            str=l_strFileName;
-
-
-                            CreateHeader(str);
-
-
-
-
-
+                            l_strFileName = CreateCsvFile(csv_No, ref l_strFolderName, ref create_fold);
                         }
 
 
@@ -1133,7 +1106,78 @@ namespace FenmeLia
         }
 
 
-        private void CreateHeader(string filename)
+        /// <summary>
+        /// CSVタイプ0の書き出し　表示タイマー1回分を1行に（データの来なかったchは空欄）
+        /// </summary>
+        public static void AddCsvRow()
+        {
+            string data = "", batt = "", level = "", err = "";
+            bool rcv = false;
+
+            for (int ch = 0; ch <= Def.g_maxChannel; ch++)
+            {
+                if (Def.rcv_flg[ch] && StructMeasData.rcv_now[ch])
+                {
+                    rcv = true;
+                    double dsp = ConvertValue(ch, Def.g_ave_disp == 0 ? StructMeasData.MeasData[ch] : StructMeasData.Ave[ch]);
+                    string chklimit = CheckLimit(ch, dsp);
+                    if (StructMeasData.dropcount[ch] - 1 >= Def.g_intDropCnt) chklimit = "5";    // 連続欠落数が検出回数以上
+                    data += dsp.ToString();
+                    batt += StructMeasData.Battery[ch];
+                    level += StructMeasData.rfLevel[ch].ToString();
+                    err += chklimit;
+                }
+                data += ",";
+                batt += ",";
+                level += ",";
+                err += ",";
+            }
+            if (!rcv) return;
+
+            csv0_cnt++;
+            if (csv0_cnt == 1)
+            {
+                csv0_No++;
+                csv0_FileName = CreateCsvFile(csv0_No, ref csv0_FolderName, ref csv0_fold);
+            }
+            using (StreamWriter writer = new StreamWriter(csv0_FileName, true, Encoding.GetEncoding("Shift-JIS")))
+            {
+                writer.WriteLine(csv0_cnt.ToString() + "," + DateTime.Now + "," + data + batt + level + err);
+            }
+            if (csv0_cnt == Def.g_RecordMax) csv0_cnt = 0;
+        }
+
+        /// <summary>
+        /// 計測CSVファイルの作成（フォルダ・ファイル名は計測開始日時と通し番号）とヘッダー書き込み
+        /// </summary>
+        private static string CreateCsvFile(int no, ref string folderName, ref bool created)
+        {
+            string str, str2 = "";
+
+            str = Def.DateNow.Year.ToString() +
+            Def.DateNow.Month.ToString() +
+            Def.DateNow.Day.ToString();
+            str = str + "-" +
+            Def.DateNow.Hour.ToString() +
+            Def.DateNow.Minute.ToString() +
+            Def.DateNow.Second.ToString();
+            str = str + "-" + no.ToString();
+            int index2 = Def.g_strSaveDirPath.LastIndexOf(@"\");
+            if (index2 >= 0) str2 = Def.g_strSaveDirPath.Substring(index2 + 1);
+
+            if (created == false)
+            {
+                folderName = Def.g_strSaveDirPath + "-" + str;
+                Directory.CreateDirectory(folderName);
+                created = true;
+            }
+
+            string fileName = folderName + @"\" + str2 + " - " + str + ".CSV";
+            CreateHeader(fileName);
+            return fileName;
+        }
+
+        private static void CreateHeader(string filename)
         {
             string id;
             string id2;
@@ -1172,7 +1216,16 @@ namespace FenmeLia
                 writer.WriteLine("データ落ち,5");
 
 
-                writer.WriteLine("装置番号,日時,データ,単位,V,LQI,err");
+                if (Def.g_Csv_type == 1)
+                {
+                    writer.WriteLine("装置番号,日時,データ,単位,V,LQI,err");
+                }
+                else
+                {
+                    writer.WriteLine("");
+                    writer.WriteLine(",," + id + id + id + id);
+                    writer.WriteLine("No,日時," + id2 + id3 + id4 + id5);
+                }
 
 
 

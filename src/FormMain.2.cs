@@ -26,6 +26,7 @@ namespace FenmeLia
         #region menu event
         private void realtimeTimer_Tick(object sender, EventArgs e)
         {
+            if (Def.g_csv_save == 1 && Def.g_Csv_type == 0) CmdProc.AddCsvRow();    // CSVタイプ0(従来方式)書き出し
             for (int i = 0; i <= Def.g_maxChannel; i++)
             {
                 if (Def.rcv_flg[i])
