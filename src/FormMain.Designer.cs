@@ -105,7 +105,9 @@ namespace FenmeLia
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Location = new System.Drawing.Point(0, 24);
             this.tabControl1.Name = "tabControl1";
+            this.tabControl1.Size = new System.Drawing.Size(1284, 787);
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             // 
@@ -122,6 +124,8 @@ namespace FenmeLia
             this.tabPage1.Controls.Add(this.panel2);
             this.tabPage1.Controls.Add(this.dataGridView1);
             this.tabPage1.Name = "tabPage1";
+            this.tabPage1.Location = new System.Drawing.Point(4, 24);
+            this.tabPage1.Size = new System.Drawing.Size(1276, 759);
             this.tabPage1.Text = "グラフ";
             this.chkDispType.Location = new System.Drawing.Point(8, 8);
             this.chkDispType.Name = "chkDispType";
@@ -129,6 +133,7 @@ namespace FenmeLia
             this.chkDispType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.chkDispType.Items.AddRange(new object[] { "計測値", "移動平均値" });
             this.chkDispType.SelectedIndexChanged += new System.EventHandler(this.chkDispType_SelectedIndexChanged);
+            this.chkDispType.SelectedIndex = 0;
             this.label10.Location = new System.Drawing.Point(140, 12);
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(70, 15);
@@ -221,6 +226,8 @@ namespace FenmeLia
             this.tabPage2.Controls.Add(this.pictureBox3);
             this.tabPage2.Controls.Add(this.pictureBox4);
             this.tabPage2.Name = "tabPage2";
+            this.tabPage2.Location = new System.Drawing.Point(4, 24);
+            this.tabPage2.Size = new System.Drawing.Size(1276, 759);
             this.tabPage2.Text = "画像";
             this.pictureBox1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pictureBox1.Name = "pictureBox1";
