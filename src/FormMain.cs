@@ -26,46 +26,291 @@ namespace FenmeLia
 
         private void FormMain_Load(object sender, EventArgs e)
         {
+            Util.SetupIniFile();
+            IniFileRead();
+
+            Common.Data.InitStructData();
+            Common.Data.InitStructAve();
+
+            for (int i = 0; i < m_Com.Length; i++)
+            {
+                m_Com[i] = new Common.Com();
+                m_Com[i].Init(i);
+            }
+
+            InitDataGrideView();
+            InitGraphDisp();
+            InitGraphLabel();
+            ScottPlotAdd();
+            PictureSize_Change();
+
+            // グラフ領域へのCSVドロップ、画像へのドロップ
+            foreach (Control control in new Control[] { panel2, formsPlot1, formsPlot2, formsPlot3, formsPlot4 })
+            {
+                EnableDragDrop(control);
+            }
+            foreach (PictureBox pictureBox in new PictureBox[] { pictureBox1, pictureBox2, pictureBox3, pictureBox4 })
+            {
+                EnablePictureDrop(pictureBox);
+            }
+
+            label11.Text = Common.Def.g_ave_max.ToString();
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            計測停止ToolStripMenuItem_Click(sender, e);
+            IniFileWrite();
         }
 
         private void 計測開始ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Common.Def.startTime = DateTime.Now;
+            Common.Def.DateNow = Common.Def.startTime;
+            Common.Def.m_flg = true;
+            Common.Def.g_csv_save = LogSaveCB.Checked ? 1 : 0;
+
+            // 計測データの初期化
+            Array.Clear(Common.Def.rcv_flg, 0, Common.Def.rcv_flg.Length);
+            Common.Data.InitStructData();
+            Common.Data.InitStructAve();
+            foreach (var list in pointList)
+            {
+                list.Clear();
+            }
+
+            for (int i = 0; i < Common.Def.ComPortName.Count; i++)
+            {
+                if (m_Com[i].OpenCom(Common.Def.ComPortName[i]) == false)
+                {
+                    MessageBox.Show("COMポートの通信に失敗しました。", "警告");
+                    return;
+                }
+                m_Com[i].MeasermentStart();
+            }
+
+            realtimeTimer.Start();
+            計測開始ToolStripMenuItem.Enabled = false;
+            計測停止ToolStripMenuItem.Enabled = true;
         }
 
         private void 計測停止ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            realtimeTimer.Stop();
+            foreach (Common.Com com in m_Com)
+            {
+                com.MeasermentEnd();
+                com.CloseCom();
+            }
+            計測開始ToolStripMenuItem.Enabled = true;
+            計測停止ToolStripMenuItem.Enabled = false;
         }
 
         private void 単位設定ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            SettingElse frm = new SettingElse();
+            frm.ShowDialog();
+            frm.Dispose();
+
+            // 変更後の単位を表示（換算・リミット色は次の受信データから）
+            for (int i = 0; i <= Common.Def.g_maxChannel; i++)
+            {
+                dataGridView1.Rows[i].Cells[3].Value = Common.Def.g_strMenuTani[i];
+            }
         }
 
         private void chkDispType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // 0:計測値 1:移動平均値
+            Common.Def.g_ave_disp = chkDispType.SelectedIndex;
         }
 
+        /// <summary>
+        /// 画像ファイルのドロップで画像を表示する
+        /// </summary>
+        private void EnablePictureDrop(PictureBox pictureBox)
+        {
+            pictureBox.AllowDrop = true;
+            pictureBox.DragEnter += new DragEventHandler((s, e) =>
+            {
+                e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+            });
+            pictureBox.DragDrop += new DragEventHandler((s, e) =>
+            {
+                if (e.Data.GetDataPresent(DataFormats.FileDrop))
+                {
+                    pictureBox.Image = Image.FromFile(((string[])e.Data.GetData(DataFormats.FileDrop))[0]);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 1チャンネル分の表示（ID、計測値、移動平均値、単位、最大値、最小値、電池、電波）
+        /// </summary>
         private void DispView2(int i)
         {
+            double meas = Common.Data.StructMeasData.MeasData[i];
+            double ave = Common.Data.StructMeasData.Ave[i];
+
+            // 係数・オフセット・小数制限による換算（CSVタイプ1では表示中の方をSetValueが換算済み）
+            if (Common.Def.g_Csv_type == 0 || Common.Def.g_ave_disp != 0)
+            {
+                meas = CmdProc.ConvertValue(i, meas);
+            }
+            if (Common.Def.g_Csv_type == 0 || Common.Def.g_ave_disp == 0)
+            {
+                ave = CmdProc.ConvertValue(i, ave);
+            }
+
+            DataGridViewCellCollection cells = dataGridView1.Rows[i].Cells;
+            cells[0].Value = "ID" + Common.Def.g_chan_id_list[i].ToString();
+            cells[1].Value = meas;
+            cells[2].Value = ave;
+            cells[3].Value = Common.Data.StructMeasData.Unit[i];
+            cells[4].Value = CmdProc.ConvertValue(i, Common.Data.StructMeasData.MaxVal[i]);
+            cells[5].Value = CmdProc.ConvertValue(i, Common.Data.StructMeasData.MinVal[i]);
+            cells[6].Value = Common.Data.StructMeasData.Battery[i];
+            cells[7].Value = Common.Data.StructMeasData.rfLevel[i];
+
+            // 上下限を超えた計測値、警告値より低い電池電圧の背景色
+            if (Common.Def.g_chkUpperLimit[i] == 1 && Common.Def.g_sglUpperLimit[i] < meas)
+            {
+                cells[1].Style.BackColor = Common.Def.g_col_UpperLimitBkCol;
+            }
+            else if (Common.Def.g_chkLowerLimit[i] == 1 && meas < Common.Def.g_sglLowerLimit[i])
+            {
+                cells[1].Style.BackColor = Common.Def.g_col_LowerLimitBkCol;
+            }
+            else
+            {
+                cells[1].Style.BackColor = Color.Empty;
+            }
+            cells[6].Style.BackColor = float.Parse(Common.Data.StructMeasData.Battery[i]) < Common.Def.g_sglBattLevelLimit[i] ? Common.Def.g_col_BattBkCol : Color.Empty;
         }
 
+        /// <summary>
+        /// 受信数の最も多いチャンネルの間隔で、最新の g_Graph_DataCount 個を表示する
+        /// </summary>
         private void PlotWrite()
         {
+            double[] xs = pointList.Take(Common.Def.g_maxChannel + 1).OrderByDescending(p => p.Count).First().Xs;
+            int n = xs.Length;
+            if (n > 1)
+            {
+                PlotWrite(Math.Min(n, Common.Def.g_Graph_DataCount + 1), (xs[n - 1] - xs[0]) / (n - 1), xs[n - 1]);
+            }
         }
 
+        /// <summary>
+        /// count 個目が last のデータの先頭から、間隔 step で g_Graph_DataCount 個分を表示する
+        /// </summary>
         private void PlotWrite(int count, double step, double last)
         {
+            plotX1 = last - step * (count - 1);
+            plotX2 = step;
+
+            ScottPlot.FormsPlot[] plots = { formsPlot1, formsPlot2, formsPlot3, formsPlot4 };
+            for (int i = 0; i < plots.Length; i++)
+            {
+                plots[i].Plot.SetAxisLimitsX(plotX1, plotX1 + (plotX2 * Common.Def.g_Graph_DataCount));
+                if (Common.Def.g_Graph_Scale[i] == 0)
+                    plots[i].Plot.AxisAutoY();
+                else
+                    plots[i].Plot.SetAxisLimitsY(Common.Def.g_Graph_LowScale[i], Common.Def.g_Graph_HighScale[i]);
+                plots[i].Render();
+            }
         }
 
+        /// <summary>
+        /// 各チャンネルのデータをグラフから外す
+        /// </summary>
         private void ClearPlotData()
         {
+            foreach (var list in pointList)
+            {
+                formsPlot1.Plot.Remove(list);
+                formsPlot2.Plot.Remove(list);
+                formsPlot3.Plot.Remove(list);
+                formsPlot4.Plot.Remove(list);
+            }
         }
 
+        /// <summary>
+        /// 各チャンネルのデータを graph_list (1～4) のグラフに載せる
+        /// </summary>
         private void ScottPlotAdd()
         {
+            ScottPlot.FormsPlot[] plots = { formsPlot1, formsPlot2, formsPlot3, formsPlot4 };
+            for (int i = 0; i <= Common.Def.g_maxChannel; i++)
+            {
+                plots[Common.Def.graph_list[i] - 1].Plot.Add(pointList[i]);
+            }
+        }
+
+        /// <summary>
+        /// 設定ファイルの読み込み（IniFileWriteの書いた値、キーがなければ今の値のまま）
+        /// </summary>
+        private void IniFileRead()
+        {
+            try
+            {
+                int i;
+                FenmeLia.Common.IniFile inif = new FenmeLia.Common.IniFile(".\\TORVOVAN-Monitor MW.ini");
+                double GetDouble(string section, string key, double value) => double.Parse(inif.GetString(section, key, value.ToString()));
+                float GetFloat(string section, string key, float value) => float.Parse(inif.GetString(section, key, value.ToString()));
+                bool GetBool(string section, string key, bool value) => bool.Parse(inif.GetString(section, key, value.ToString()));
+                Color GetColor(string section, string key, Color value) => System.Drawing.ColorTranslator.FromOle(inif.GetInt(section, key, System.Drawing.ColorTranslator.ToOle(value)));
+
+                Common.Def.g_strSaveDirPath = inif.GetString("CSVファイルパス", "g_strSaveDirPath", Common.Def.g_strSaveDirPath);
+                Common.Def.LogDirPath = inif.GetString("CSVファイルパス", "LogDirPath", Common.Def.LogDirPath);
+                Common.Def.g_maxChannel = inif.GetInt("最大チャンネル数", "g_maxChannel", Common.Def.g_maxChannel);
+                Common.Def.g_Graph_Count = inif.GetInt("グラフ表示数", "g_Graph_Count", Common.Def.g_Graph_Count);
+                Common.Def.g_Graph_DataCount = inif.GetInt("グラフ表示数", "g_Graph_DataCount", Common.Def.g_Graph_DataCount);
+                for (i = 0; i < 4; i++)
+                {
+                    string n = "[" + i.ToString() + "]";
+                    Common.Def.g_Graph_Scale[i] = inif.GetInt("グラフスケール設定", "g_Graph_Scale" + n, Common.Def.g_Graph_Scale[i]);
+                    Common.Def.g_Graph_HighScale[i] = GetDouble("グラフスケール設定", "g_Graph_HighScale" + n, Common.Def.g_Graph_HighScale[i]);
+                    Common.Def.g_Graph_LowScale[i] = GetDouble("グラフスケール設定", "g_Graph_LowScale" + n, Common.Def.g_Graph_LowScale[i]);
+                    Common.Def.g_Graph_Limit[i] = inif.GetInt("グラフ上下限ライン", "g_Graph_Limit" + n, Common.Def.g_Graph_Limit[i]);
+                    Common.Def.g_Graph_HighLimit[i] = GetDouble("グラフ上下限ライン", "g_Graph_HighLimit" + n, Common.Def.g_Graph_HighLimit[i]);
+                    Common.Def.g_Graph_LowLimit[i] = GetDouble("グラフ上下限ライン", "g_Graph_LowLimit" + n, Common.Def.g_Graph_LowLimit[i]);
+                    Common.Def.g_Graph_Ytext[i] = inif.GetString("グラフY軸設定", "Def.g_Graph_Ytext" + n, Common.Def.g_Graph_Ytext[i]);
+                }
+                Common.Def.g_maxPicture = inif.GetInt("画像表示数", "g_maxPicture", Common.Def.g_maxPicture);
+                Common.Def.g_sglRFlevelLimit = GetFloat("電波強度低下警告", "g_sglRFlevelLimit", Common.Def.g_sglRFlevelLimit);
+                Common.Def.g_chk_HoldDropVal = GetBool("欠落データ表示保持", "g_chk_HoldDropVal", Common.Def.g_chk_HoldDropVal);
+                Common.Def.g_intDropCnt = inif.GetInt("欠落検出回数", "g_intDropCnt", Common.Def.g_intDropCnt);
+                Common.Def.g_chk_ManuSamp = GetBool("手動サンプリング", "g_chk_ManuSamp", Common.Def.g_chk_ManuSamp);
+                Common.Def.g_Csv_type = inif.GetInt("CSV保存形式", "g_Csv_type", Common.Def.g_Csv_type);
+                Common.Def.g_RecordMax = inif.GetInt("最大データ保持数", "g_RecordMax", Common.Def.g_RecordMax);
+                for (i = 0; i < 32; i++)
+                {
+                    string n = "[" + i.ToString() + "]";
+                    Common.Def.g_chan_id_list[i] = inif.GetInt("チャンネルID設定", "g_chan_id_list" + n, Common.Def.g_chan_id_list[i]);
+                    Common.Def.graph_list[i] = inif.GetInt("グラフ表示チャンネル設定", "graph_list" + n, Common.Def.graph_list[i]);
+                    Common.Def.g_AutoTaniChecked[i] = GetBool("単位自動", "g_AutoTaniChecked" + n, Common.Def.g_AutoTaniChecked[i]);
+                    Common.Def.g_sglUpperLimit[i] = GetFloat("上限値", "g_sglUpperLimit" + n, Common.Def.g_sglUpperLimit[i]);
+                    Common.Def.g_sglLowerLimit[i] = GetFloat("下限値", "g_sglLowerLimit" + n, Common.Def.g_sglLowerLimit[i]);
+                    Common.Def.g_chkUpperLimit[i] = inif.GetInt("上限値オン", "g_chkUpperLimit" + n, Common.Def.g_chkUpperLimit[i]);
+                    Common.Def.g_chkLowerLimit[i] = inif.GetInt("下限値オン", "g_chkLowerLimit" + n, Common.Def.g_chkLowerLimit[i]);
+                    Common.Def.g_sglOff1Val[i] = GetFloat("オフセット1", "g_sglOff1Val" + n, Common.Def.g_sglOff1Val[i]);
+                    Common.Def.g_sglOff2Val[i] = GetFloat("オフセット2", "g_sglOff2Val" + n, Common.Def.g_sglOff2Val[i]);
+                    Common.Def.g_intDispPoint[i] = inif.GetInt("小数制限", "g_intDispPoint" + n, Common.Def.g_intDispPoint[i]);
+                    Common.Def.g_strMenuTani[i] = inif.GetString("単位", "g_strMenuTani" + n, Common.Def.g_strMenuTani[i]);
+                    Common.Def.g_strTaniComment[i] = inif.GetString("単位コメント", "g_strTaniComment" + n, Common.Def.g_strTaniComment[i]);
+                    Common.Def.g_sglKeisuVal[i] = GetFloat("係数", "g_sglKeisuVal" + n, Common.Def.g_sglKeisuVal[i]);
+                    Common.Def.g_sglBattLevelLimit[i] = GetFloat("電池電圧低下警告", "g_sglBattLevelLimit" + n, Common.Def.g_sglBattLevelLimit[i]);
+                }
+                Common.Def.g_col_UpperLimitBkCol = GetColor("上限色", "g_col_UpperLimitBkCol", Common.Def.g_col_UpperLimitBkCol);
+                Common.Def.g_col_LowerLimitBkCol = GetColor("下限色", "g_col_LowerLimitBkCol", Common.Def.g_col_LowerLimitBkCol);
+                Common.Def.g_col_BattBkCol = GetColor("電池上限色", "g_col_BattBkCol", Common.Def.g_col_BattBkCol);
+                Common.Def.g_ave_max = inif.GetInt("移動平均値", "g_ave_max", Common.Def.g_ave_max);
+            }
+            catch (System.FormatException ex)
+            {
+                Console.Write("ERROR:" + ex.Message + ", " + ex.Source + ", " + ex.TargetSite);
+            }
         }
 
         /// <summary>
