@@ -870,7 +870,7 @@ namespace FenmeLia
                 if (check)
                 {
                 if (ave_cnt[chcnt] >= Def.g_ave_max) counter = 0;
-                else counter = ave_cnt[chcnt]++;
+                else counter = ++ave_cnt[chcnt];
                 ave=StructAveData.AveDataAdd(chcnt, measdata, counter);
                 
 

@@ -40,6 +40,7 @@ namespace FenmeLia.Tests
             Start(0);
             var cmd = new CmdProc();
             using var form = new FormMain();
+            Priv.Call(form, "InitDataGrideView");
             cmd.RevCommandJob(Frame(1, 5, "12.34"), 4);
             cmd.RevCommandJob(Frame(2, 5, "05.00"), 4);
             Priv.Call(form, "realtimeTimer_Tick", null, EventArgs.Empty);
@@ -88,6 +89,7 @@ namespace FenmeLia.Tests
             Def.g_RecordMax = 2;
             var cmd = new CmdProc();
             using var form = new FormMain();
+            Priv.Call(form, "InitDataGrideView");
             for (int seq = 1; seq <= 3; seq++)
             {
                 cmd.RevCommandJob(Frame(1, seq, "12.34"), 4);
