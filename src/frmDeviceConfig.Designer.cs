@@ -28,12 +28,12 @@ namespace FenmeLia
             this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.Location = new System.Drawing.Point(12, 12);
             this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.Size = new System.Drawing.Size(1000, 180);
+            this.dataGridView1.Size = new System.Drawing.Size(1220, 180);
             this.dataGridView1.TabIndex = 0;
             // 
             // btnWrite
             // 
-            this.btnWrite.Location = new System.Drawing.Point(806, 206);
+            this.btnWrite.Location = new System.Drawing.Point(1026, 206);
             this.btnWrite.Name = "btnWrite";
             this.btnWrite.Size = new System.Drawing.Size(100, 34);
             this.btnWrite.TabIndex = 1;
@@ -43,7 +43,7 @@ namespace FenmeLia
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(912, 206);
+            this.btnClose.Location = new System.Drawing.Point(1132, 206);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(100, 34);
             this.btnClose.TabIndex = 2;
@@ -55,7 +55,7 @@ namespace FenmeLia
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1024, 252);
+            this.ClientSize = new System.Drawing.Size(1244, 252);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.btnWrite);
             this.Controls.Add(this.dataGridView1);
