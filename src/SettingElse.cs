@@ -722,15 +722,15 @@ namespace FenmeLia
                 // 無効の場合は有効値を取得して変えやすくするため再設定しておく
                 if (i == C_COL_HI)
                 {
-                    res = Def.g_sglUpperLimit[j + 1];
+                    res = Def.g_sglUpperLimit[j];
                 }
                 else if (i == C_COL_LO)
                 {
-                    res = Def.g_sglLowerLimit[j + 1];
+                    res = Def.g_sglLowerLimit[j];
                 }
                 else if (i == C_POINT)
                 {
-                    res = Def.g_intDispPoint[j + 1];
+                    res = Def.g_intDispPoint[j];
                 }
 
                 dataGridView1.Rows[j].Cells[i].Value = res;
@@ -757,17 +757,17 @@ namespace FenmeLia
                             // 下限値
                             if (l_cellCol == C_COL_LO)
                             {
-                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_sglLowerLimit[l_cellRow+1];
+                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_sglLowerLimit[l_cellRow];
                             }
                             // 上限値
                             else if (l_cellCol == C_COL_HI)
                             {
-                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_sglUpperLimit[l_cellRow + 1];
+                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_sglUpperLimit[l_cellRow];
                             }
                             // データ点数
                             else if (l_cellCol == C_POINT)
                             {
-                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_intDispPoint[l_cellRow + 1];
+                                dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = Def.g_intDispPoint[l_cellRow];
                             }
                         }
                         else
