@@ -73,6 +73,7 @@ namespace FenmeLia
             this.CmbPortName.Name = "CmbPortName";
             this.CmbPortName.Size = new System.Drawing.Size(113, 28);
             this.CmbPortName.TabIndex = 0;
+            this.CmbPortName.SelectedIndexChanged += new System.EventHandler(this.CmbPortName_SelectedIndexChanged);
             // 
             // CmbBaudRate
             // 
@@ -98,24 +99,29 @@ namespace FenmeLia
             this.BtnConnect.TabIndex = 3;
             this.BtnConnect.Text = "接続";
             this.BtnConnect.UseVisualStyleBackColor = true;
+            this.BtnConnect.Click += new System.EventHandler(this.BtnConnect_Click);
             // 
             // BtnEnable
             // 
+            this.BtnEnable.Enabled = false;
             this.BtnEnable.Location = new System.Drawing.Point(627, 52);
             this.BtnEnable.Name = "BtnEnable";
             this.BtnEnable.Size = new System.Drawing.Size(61, 29);
             this.BtnEnable.TabIndex = 4;
             this.BtnEnable.Text = "開始";
             this.BtnEnable.UseVisualStyleBackColor = true;
+            this.BtnEnable.Click += new System.EventHandler(this.BtnEnable_Click);
             // 
             // BtnDisable
             // 
+            this.BtnDisable.Enabled = false;
             this.BtnDisable.Location = new System.Drawing.Point(715, 52);
             this.BtnDisable.Name = "BtnDisable";
             this.BtnDisable.Size = new System.Drawing.Size(61, 29);
             this.BtnDisable.TabIndex = 5;
             this.BtnDisable.Text = "停止";
             this.BtnDisable.UseVisualStyleBackColor = true;
+            this.BtnDisable.Click += new System.EventHandler(this.BtnDisable_Click);
             // 
             // SndTextBox
             // 
@@ -141,6 +147,7 @@ namespace FenmeLia
             this.BtnSend.TabIndex = 4;
             this.BtnSend.Text = "送信";
             this.BtnSend.UseVisualStyleBackColor = true;
+            this.BtnSend.Click += new System.EventHandler(this.BtnSend_Click);
             // 
             // BtnExit
             // 
@@ -150,6 +157,7 @@ namespace FenmeLia
             this.BtnExit.TabIndex = 4;
             this.BtnExit.Text = "終了";
             this.BtnExit.UseVisualStyleBackColor = true;
+            this.BtnExit.Click += new System.EventHandler(this.BtnExit_Click);
             // 
             // FormCom
             // 
@@ -165,6 +173,8 @@ namespace FenmeLia
             this.Controls.Add(this.GrpSetting);
             this.Name = "FormCom";
             this.Text = "FormCom";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
+            this.Load += new System.EventHandler(this.Form1_Load);
             this.GrpSetting.ResumeLayout(false);
             this.GrpSend.ResumeLayout(false);
             this.GrpSend.PerformLayout();

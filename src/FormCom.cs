@@ -4,8 +4,8 @@
  * button opens a port through m_Com and enables the start button. Start and stop swap which of the
  * two is enabled, and stop also ends measurement on m_Com. The Enabled flag of the stop button is
  * also what the connect button reads to choose between connecting and disconnecting. The send
- * button checks that the port is open, computes a two-hex-digit checksum of the typed text, then
- * clears it.
+ * button checks that the port is open, sends the typed text followed by its two-hex-digit
+ * checksum through m_Com, then clears it.
  */
 using FenmeLia.Common;
 using System;
@@ -196,6 +196,16 @@ namespace FenmeLia
         }
 
         /// <summary>
+        /// 通信クラスの設定
+        /// </summary>
+        /// <param name="com"></param>
+        internal void SetComInfo(Common.Com[] com)
+        {
+            // 接続ボタンが Def.ComPortName[0] を開くので先頭を使う
+            this.m_Com = com[0];
+        }
+
+        /// <summary>
         /// 画面表示時に実行
         /// </summary>
         /// <param name="sender"></param>
@@ -277,9 +287,10 @@ namespace FenmeLia
 
             try
             {
-                // MadeBCC returns the two-digit hex checksum (see its example), and the box is
-                // cleared only after it returns.
+                // MadeBCC returns the two-digit hex checksum (see its example); the text goes out
+                // with it appended, and the box is cleared only after that.
                 string bcc = MadeBCC(strSend);
+                m_Com.SendCmd(strSend + bcc);
 
                 this.SndTextBox.Clear();
             }

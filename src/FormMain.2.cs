@@ -571,6 +571,10 @@ namespace FenmeLia
 
         private void MenuPort_Click(object sender, System.EventArgs e)
         {
+            FormCom frmCom = new FormCom();
+            frmCom.SetComInfo(m_Com);
+            frmCom.ShowDialog();
+            frmCom.Dispose();
         }
 
         protected override void Dispose(bool disposing)
