@@ -1,6 +1,6 @@
 /*
- * Plain managed INI file reader and writer (Shift-JIS, like the CSV files). WriteString keeps
- * every other section and key and their order.
+ * Plain managed INI file reader and writer (Shift-JIS, like the CSV files). The file is read once
+ * when the object is made; WriteString keeps every other section and key and their order.
  */
 using System;
 using System.Collections.Generic;
@@ -12,21 +12,18 @@ namespace FenmeLia.Common
     class IniFile
     {
         private readonly string m_Path;
+        private readonly List<string> m_Lines;
 
         public IniFile(string path)
         {
             m_Path = path;
+            m_Lines = File.Exists(path) ? new List<string>(File.ReadAllLines(path, FileEncoding())) : new List<string>();
         }
 
         private static Encoding FileEncoding()
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             return Encoding.GetEncoding("Shift-JIS");
-        }
-
-        private List<string> ReadLines()
-        {
-            return File.Exists(m_Path) ? new List<string>(File.ReadAllLines(m_Path, FileEncoding())) : new List<string>();
         }
 
         private static bool IsSection(string line, out string name)
@@ -59,9 +56,8 @@ namespace FenmeLia.Common
 
         public string GetString(string section, string key, string defaultValue)
         {
-            List<string> lines = ReadLines();
-            int i = FindKey(lines, section, key, out _);
-            return i < 0 ? defaultValue : lines[i].Substring(lines[i].IndexOf('=') + 1).Trim();
+            int i = FindKey(m_Lines, section, key, out _);
+            return i < 0 ? defaultValue : m_Lines[i].Substring(m_Lines[i].IndexOf('=') + 1).Trim();
         }
 
         public int GetInt(string section, string key, int defaultValue)
@@ -71,17 +67,16 @@ namespace FenmeLia.Common
 
         public void WriteString(string section, string key, string value)
         {
-            List<string> lines = ReadLines();
-            int i = FindKey(lines, section, key, out int sectionEnd);
+            int i = FindKey(m_Lines, section, key, out int sectionEnd);
             string line = key + "=" + value;
-            if (i >= 0) lines[i] = line;
-            else if (sectionEnd >= 0) lines.Insert(sectionEnd, line);
+            if (i >= 0) m_Lines[i] = line;
+            else if (sectionEnd >= 0) m_Lines.Insert(sectionEnd, line);
             else
             {
-                lines.Add("[" + section + "]");
-                lines.Add(line);
+                m_Lines.Add("[" + section + "]");
+                m_Lines.Add(line);
             }
-            File.WriteAllLines(m_Path, lines, FileEncoding());
+            File.WriteAllLines(m_Path, m_Lines, FileEncoding());
         }
     }
 }

@@ -82,6 +82,7 @@ namespace FenmeLia.Tests
             var form = FormatterServices.GetUninitializedObject(typeof(FormMain));
             Priv.Call(form, "IniFileWrite");
 
+            ini = new IniFile(".\\TORVOVAN-Monitor MW.ini");
             Assert.Equal("kept", ini.GetString("COM", "Other", ""));
             Assert.Equal("残す", ini.GetString("USER", "Note", ""));
             Assert.Equal(1, File.ReadAllLines(Path.Combine(dir.Path, "TORVOVAN-Monitor MW.ini"), System.Text.Encoding.GetEncoding("Shift-JIS")).Count(l => l == "[COM]"));
