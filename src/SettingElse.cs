@@ -644,7 +644,7 @@ namespace FenmeLia
 
                 try
                 {
-                    if((string)dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value == null)
+                    if(dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value == null)
                     {
                         l_cellEdit = "無効";
                         dataGridView1.Rows[l_cellRow].Cells[l_cellCol].Value = l_cellEdit;

@@ -117,6 +117,10 @@ namespace FenmeLia.Tests
             var form = Loaded();
             Priv.Call(form, "dataGridView1_CellBeginEdit", form.dataGridView1, new DataGridViewCellCancelEventArgs(7, 1));
             Assert.Equal(5f, Cell(form, 1, 7));
+            // Mono commits the typed text in the type of the number the window put there.
+            form.dataGridView1.Rows[1].Cells[7].Value = 12f;
+            Priv.Call(form, "dataGridView1_CellEndEdit", form.dataGridView1, new DataGridViewCellEventArgs(7, 1));
+            Assert.Equal(12.0, Cell(form, 1, 7));
 
             form.l_cellRow = 1;
             form.l_cellCol = 8;
