@@ -37,11 +37,11 @@ namespace FenmeLia
 
                         if (chkDispType.Text == "移動平均値")
                         {
-                            pointList[i].Add(Data.StructMeasData.MeasTime[i].ToOADate(), Data.StructMeasData.Ave[i]);
+                            pointList[i].Add(Data.StructMeasData.MeasTime[i].ToOADate(), (double)dataGridView1.Rows[i].Cells[2].Value);
                         }
                         else
                         {
-                            pointList[i].Add(Data.StructMeasData.MeasTime[i].ToOADate(), Data.StructMeasData.MeasData[i]);
+                            pointList[i].Add(Data.StructMeasData.MeasTime[i].ToOADate(), (double)dataGridView1.Rows[i].Cells[1].Value);
                         }
 
                         Data.StructMeasData.idealcount[i]++;

@@ -61,7 +61,7 @@ namespace FenmeLia.Tests
             var cells = Priv.Get<DataGridView>(form, "dataGridView1").Rows[0].Cells;
             Assert.Equal(new object[] { "ID1", 24.68, "kPaA", 24.68, 24.68, "3.6", 100 }, cells.Cast<DataGridViewCell>().Where(c => c.ColumnIndex != 2).Select(c => c.Value));
             Assert.Equal(Color.Red, cells[1].Style.BackColor);
-            Assert.Equal(new[] { 12.34 }, Priv.Get<ScatterPlotList<double>[]>(form, "pointList")[0].Ys);
+            Assert.Equal(new[] { 24.68 }, Priv.Get<ScatterPlotList<double>[]>(form, "pointList")[0].Ys);
             Priv.Call(form, "計測停止ToolStripMenuItem_Click", form, EventArgs.Empty);
         }
 
