@@ -68,24 +68,26 @@ namespace FenmeLia.Tests
         public void IniFileKeepsOtherKeysAndReadsBackWhatIsWritten()
         {
             using var dir = new TempDir();
-            var ini = new IniFile(".\\TORVOVAN-Monitor MW.ini");
+            Def.Initialize();
+            // FormMain.IniFileWrite uses only Def: call it on an instance without a window
+            var form = FormatterServices.GetUninitializedObject(typeof(FormMain));
+            Priv.Call(form, "IniFileWrite");
+            string path = Directory.GetFiles(dir.Path, "*.ini").Single();   // the file as the program names it
+            var ini = new IniFile(path);
             ini.WriteString("COM", "Other", "kept");
             ini.WriteString("USER", "Note", "残す");
 
-            Def.Initialize();
             Def.ComPortName.Add("/dev/ttyUSB0");
             Def.ComPortName.Add("/dev/ttyUSB1");
             Def.ComTimeOut = 4;
             Def.SamplingRate = 0.5;
             Def.TermName = "KS3200";
-            // FormMain.IniFileWrite uses only Def: call it on an instance without a window
-            var form = FormatterServices.GetUninitializedObject(typeof(FormMain));
             Priv.Call(form, "IniFileWrite");
 
-            ini = new IniFile(".\\TORVOVAN-Monitor MW.ini");
+            ini = new IniFile(path);
             Assert.Equal("kept", ini.GetString("COM", "Other", ""));
             Assert.Equal("残す", ini.GetString("USER", "Note", ""));
-            Assert.Equal(1, File.ReadAllLines(Path.Combine(dir.Path, "TORVOVAN-Monitor MW.ini"), System.Text.Encoding.GetEncoding("Shift-JIS")).Count(l => l == "[COM]"));
+            Assert.Equal(1, File.ReadAllLines(path, System.Text.Encoding.GetEncoding("Shift-JIS")).Count(l => l == "[COM]"));
 
             Util.SetupIniFile();
             Assert.Equal(new[] { "/dev/ttyUSB0", "/dev/ttyUSB1" }, Def.ComPortName);

@@ -155,7 +155,7 @@ namespace FenmeLia.Tests
                 Priv.Call(form, "FormMain_FormClosing", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
             }
             var sjis = Encoding.GetEncoding("Shift-JIS");
-            string ini = Path.Combine(dir.Path, "TORVOVAN-Monitor MW.ini");
+            string ini = Directory.GetFiles(dir.Path, "*.ini").Single();   // the one that FormClosing wrote
             File.WriteAllLines(ini, File.ReadAllLines(ini, sjis).Where(l => !l.StartsWith("g_sglKeisuVal[0]=")), sjis);
 
             using (Loaded())
