@@ -804,7 +804,7 @@ namespace FenmeLia
 
                 }
 
-                if(i>40)
+                if(i>=40)
                 {
                     return false;
                 }
@@ -850,7 +850,7 @@ namespace FenmeLia
                 unitname = Def.GetUnitName((char)Convert.ToInt32(measCmdData.Substring(i, 2), LOG_HEADER_LEN)) ;
                 i = i + 6;      // バッテリ部分までインデックスを進める
 
-                battvlt = measCmdData.Substring(i + 1, 1) + measCmdData.Substring(i + 3, 1) + measCmdData.Substring(i + 7, 1);
+                battvlt = measCmdData.Substring(i, 2) == "2D" ? "--" : measCmdData.Substring(i + 1, 1) + measCmdData.Substring(i + 3, 1) + measCmdData.Substring(i + 7, 1);    // "--.-"は電圧なし
                 if (battvlt != "--")
                 {
                     battvlt = (double.Parse(battvlt) / 10).ToString("F1");
@@ -1090,7 +1090,7 @@ namespace FenmeLia
             }
 
             //バッテリ電圧が警告値より小さかったか
-            if (float.Parse(Common.Data.StructMeasData.Battery[ch]) < Def.g_sglBattLevelLimit[ch])
+            if (Common.Data.StructMeasData.Battery[ch] != "--" && float.Parse(Common.Data.StructMeasData.Battery[ch]) < Def.g_sglBattLevelLimit[ch])
             {
                 ChkLmt = "3";
             }
@@ -1569,9 +1569,9 @@ namespace FenmeLia
                     flg = false;
                 }
             }
-            catch
+            catch (Exception e)
             {
-
+                Console.WriteLine("ERROR(DevicedataGet):" + e.Message + ", " + e.Source + ", " + e.TargetSite);
             }
 
             return flg;

@@ -2,8 +2,8 @@
  * Serial-port window: on load it lists the system's port names and fills the baud-rate and
  * handshake combo boxes with items that show a display name but carry the real value. The connect
  * button opens a port through m_Com and enables the start button. Start and stop swap which of the
- * two is enabled, and stop also ends measurement on m_Com. The Enabled flag of the stop button is
- * also what the connect button reads to choose between connecting and disconnecting. The send
+ * two is enabled, and stop also ends measurement on m_Com. The connect button's own caption tells
+ * it whether to connect or to close the port again. The send
  * button checks that the port is open, sends the typed text followed by its two-hex-digit
  * checksum through m_Com, then clears it.
  */
@@ -245,10 +245,11 @@ namespace FenmeLia
         /// <param name="e"></param>
         private void BtnConnect_Click(object sender, EventArgs e)
         {
-            // When the stop button is enabled, this click takes the disconnect path: it restores
-            // the caption, disables both start and stop, and returns without calling m_Com.
-            if (this.BtnDisable.Enabled == true)
+            // While connected (the caption reads 切断), this click takes the disconnect path: it
+            // closes the port, restores the caption, disables both start and stop, and returns.
+            if (this.BtnConnect.Text == "切断")
             {
+                this.m_Com.CloseCom();
                 this.BtnConnect.Text = "接続";
                 this.BtnEnable.Enabled = false;
                 this.BtnDisable.Enabled = false;
@@ -312,8 +313,7 @@ namespace FenmeLia
         /// <param name="e"></param>
         private void BtnEnable_Click(object sender, EventArgs e)
         {
-            // Start and stop are kept mutually exclusive, and BtnConnect_Click reads
-            // BtnDisable.Enabled to decide whether to disconnect.
+            // Start and stop are kept mutually exclusive.
             this.BtnEnable.Enabled = false;
             this.BtnDisable.Enabled = true;
         }

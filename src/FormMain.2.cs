@@ -123,6 +123,7 @@ namespace FenmeLia
                     var  frmDevice = new frmDeviceConfig();
                     frmDevice.SetComInfo(m_Com);
                     frmDevice.ShowDialog();
+                    frmDevice.Dispose();
                 }
             }
             catch (Exception ex)
@@ -152,6 +153,7 @@ namespace FenmeLia
                 if (m_Com[i].OpenCom(Def.ComPortName[i]) == false)
                 {
                     MessageBox.Show("COMポートの通信に失敗しました。", "警告");
+                    frmMode.Dispose();
                     return;
                 }
                 if (m_Com[i].ComOpenCheck() == false)
@@ -164,13 +166,16 @@ namespace FenmeLia
                 }
             }
             if (modeType == 0)
+            {
+                frmMode.Dispose();
                 return;
+            }
 
             if (fag)
             {
                 frmMode.ShowDialog();
-                frmMode.Dispose();
             }
+            frmMode.Dispose();
         }
         #region 画像表示用メソッド
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
@@ -306,7 +311,6 @@ namespace FenmeLia
                 if (PrintDialog1.ShowDialog() == DialogResult.OK)
                 {
                     PrintDocument1.Print();
-                    screenBmp.Dispose();
                 }
             }
             catch (Exception ex)
@@ -314,6 +318,10 @@ namespace FenmeLia
                 string strMsg = "ERROR:" + ex.Message + ", " + ex.Source + ", " + ex.TargetSite;
                 System.Console.Write(strMsg);
                 Common.Log.Write(strMsg);
+            }
+            finally
+            {
+                screenBmp?.Dispose();
             }
         }
 

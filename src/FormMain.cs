@@ -185,7 +185,7 @@ namespace FenmeLia
             {
                 cells[1].Style.BackColor = Color.Empty;
             }
-            cells[6].Style.BackColor = float.Parse(Common.Data.StructMeasData.Battery[i]) < Common.Def.g_sglBattLevelLimit[i] ? Common.Def.g_col_BattBkCol : Color.Empty;
+            cells[6].Style.BackColor = Common.Data.StructMeasData.Battery[i] != "--" && float.Parse(Common.Data.StructMeasData.Battery[i]) < Common.Def.g_sglBattLevelLimit[i] ? Common.Def.g_col_BattBkCol : Color.Empty;
         }
 
         /// <summary>
@@ -451,21 +451,22 @@ namespace FenmeLia
 
                 inif.WriteString("MEAS", "Term", Common.Def.TermName ?? "");
                 inif.WriteString("MEAS", "RangeSelect", Common.Def.RangeSelect.ToString() ?? "");
-                inif.WriteString("MEAS", "RangeHi", Common.Def.RangeHi.ToString() ?? "");
-                inif.WriteString("MEAS", "RangeLo", Common.Def.RangeLo.ToString() ?? "");
+                inif.WriteString("MEAS", "RangeHi", Common.Def.RangeHi.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
+                inif.WriteString("MEAS", "RangeLo", Common.Def.RangeLo.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
                 inif.WriteString("MEAS", "UnitSelect", Common.Def.UnitSelect.ToString() ?? "");
                 inif.WriteString("MEAS", "UnitName", Common.Def.UnitName ?? "");
                 inif.WriteString("MEAS", "UnitManualName", Common.Def.UnitManualName ?? "");
                 inif.WriteString("MEAS", "SamplingSelect", Common.Def.SamplingSelect.ToString() ?? "");
-                inif.WriteString("MEAS", "Sampling", Common.Def.SamplingRate.ToString() ?? "");
+                inif.WriteString("MEAS", "Sampling", Common.Def.SamplingRate.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
                 inif.WriteString("MEAS", "AveNum", Common.Def.AverageCount.ToString() ?? "");
-                inif.WriteString("MEAS", "Coefficient", Common.Def.Coefficient.ToString() ?? "");
+                inif.WriteString("MEAS", "Coefficient", Common.Def.Coefficient.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
                 inif.WriteString("MEAS", "LimitHi", Common.Def.LimitHi.ToString() ?? "");
                 inif.WriteString("MEAS", "LimitLo", Common.Def.LimitLo.ToString() ?? "");
                 inif.WriteString("MEAS", "MAX_", Common.Def.LimitLo.ToString() ?? "");
 
                 inif.WriteString("ETC", "MaxDatas", Common.Def.MaxData.ToString() ?? "");
                 inif.WriteString("ETC", "EtcConf", Common.Def.EtcConf.ToString() ?? "");
+                rtn = true;
             }
             catch (System.FormatException ex)
             {

@@ -1,6 +1,7 @@
 using FenmeLia;
 using FenmeLia.Common;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
 
@@ -33,15 +34,15 @@ namespace FenmeLia
 
                 Def.TermName = iniFile.GetString("MEAS", "Term", "KDM32");
                 Def.RangeSelect = iniFile.GetInt("MEAS", "RangeSelect", 0);
-                Def.RangeHi = double.Parse(iniFile.GetString("MEAS", "RangeHi", "0.0"));
-                Def.RangeLo = double.Parse(iniFile.GetString("MEAS", "RangeLo", "0.0"));
+                Def.RangeHi = double.Parse(iniFile.GetString("MEAS", "RangeHi", "0.0"), CultureInfo.InvariantCulture);
+                Def.RangeLo = double.Parse(iniFile.GetString("MEAS", "RangeLo", "0.0"), CultureInfo.InvariantCulture);
                 Def.UnitSelect = iniFile.GetInt("MEAS", "UnitSelect", 0);
                 Def.UnitName = iniFile.GetString("MEAS", "UnitName", "");
                 Def.UnitManualName = iniFile.GetString("MEAS", "UnitManualName", "");
                 Def.SamplingSelect = iniFile.GetInt("MEAS", "SamplingSelect", 0);
-                Def.SamplingRate = double.Parse(iniFile.GetString("MEAS", "Sampling", "1.0"));
+                Def.SamplingRate = double.Parse(iniFile.GetString("MEAS", "Sampling", "1.0"), CultureInfo.InvariantCulture);
                 Def.AverageCount = iniFile.GetInt("MEAS", "AveNum", 1);
-                Def.Coefficient = double.Parse(iniFile.GetString("MEAS", "Coefficient", "1.0"));
+                Def.Coefficient = double.Parse(iniFile.GetString("MEAS", "Coefficient", "1.0"), CultureInfo.InvariantCulture);
                 Def.LimitHi = iniFile.GetInt("MEAS", "LimitHi", 0);
                 Def.LimitLo = iniFile.GetInt("MEAS", "LimitLo", 0);
 
@@ -61,6 +62,7 @@ namespace FenmeLia
                 WriteLine($"Def.BleNotifyReadUUID: {Def.BleNotifyReadUUID}");
                 WriteLine($"Def.BleWriteWithoutResponceUUID: {Def.BleWriteWithoutResponceUUID}");
 
+                bRes = true;
             }
             catch (FormatException fe)
             {

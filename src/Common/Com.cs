@@ -373,7 +373,7 @@ namespace FenmeLia.Common
         {
             if (m_TimerTimeOut != null)
             {
-                m_TimerTimeOut.Stop();
+                m_TimerTimeOut?.Stop();     // タイムアウト側が先にnullにしていることがある
                 m_TimerTimeOut = null;
             }
             if (bStat)
@@ -501,7 +501,7 @@ namespace FenmeLia.Common
                     m_SendStatus = SEND_STAT.TIMEOUT;
                     if (m_TimerTimeOut != null)
                     {
-                        m_TimerTimeOut.Stop();
+                        m_TimerTimeOut?.Stop();     // 受信側が先にnullにしていることがある
                         m_TimerTimeOut = null;
                         m_ComTimeOut = Def.ComTimeOut;
                     }

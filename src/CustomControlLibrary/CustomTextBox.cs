@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace FenmeLia.CustomControlLibrary
@@ -54,9 +55,9 @@ namespace FenmeLia.CustomControlLibrary
         {
             if (CheckedKind == InputCheckedKind.Currency)
             {
-                if (this.Text.Length != 0)
+                if (int.TryParse(this.Text, out int value))
                 {
-                    this.Text = Convert.ToInt32(this.Text).ToString("C");
+                    this.Text = value.ToString("C");
                 }
             }
             base.OnLeave(e);
@@ -66,10 +67,10 @@ namespace FenmeLia.CustomControlLibrary
         {
             if (CheckedKind == InputCheckedKind.Currency)
             {
-                int index = this.Text.IndexOf("\\");
-                if (index >= 0)
+                // 通貨記号・桁区切り・小数部は今のカルチャの通貨書式による
+                if (int.TryParse(this.Text, NumberStyles.Currency, null, out int value))
                 {
-                    this.Text = this.Text.Remove(index, 1).Replace(",", string.Empty);
+                    this.Text = value.ToString();
                 }
             }
             base.OnEnter(e);
@@ -307,7 +308,7 @@ namespace FenmeLia.CustomControlLibrary
                         {
                             strValue = this.Text;
                         }
-                        return int.Parse(strValue);
+                        return int.Parse(strValue, NumberStyles.Currency);
                     }
                 }
                 return 0;
@@ -396,7 +397,7 @@ namespace FenmeLia.CustomControlLibrary
                         break;
                     // カタカナか判定
                     case InputCheckedKind.FullSizeKatakana:
-                        System.Text.RegularExpressions.Regex regFullKana = new System.Text.RegularExpressions.Regex(@"^[ァ-ヴ!ー]+$");
+                        System.Text.RegularExpressions.Regex regFullKana = new System.Text.RegularExpressions.Regex(@"^[ァ-ヴー]+$");
                         if (regFullKana.IsMatch(this.Text) == false)
                         {
                             errorMessage = "全角カタカナのみ入力してください";
@@ -408,7 +409,7 @@ namespace FenmeLia.CustomControlLibrary
                         break;
                     // 半角カタカナか判定
                     case InputCheckedKind.HalfSizeKatakana:
-                        System.Text.RegularExpressions.Regex regHalfKana = new System.Text.RegularExpressions.Regex(@"^[ｱ-ﾞ]+$");
+                        System.Text.RegularExpressions.Regex regHalfKana = new System.Text.RegularExpressions.Regex(@"^[ｦ-ﾟ]+$");
                         if (regHalfKana.IsMatch(this.Text) == false)
                         {
                             errorMessage = "半角カタカナのみ入力してください";
@@ -420,7 +421,7 @@ namespace FenmeLia.CustomControlLibrary
                         break;
                     // ひらがなか判定
                     case InputCheckedKind.Hiragana:
-                        System.Text.RegularExpressions.Regex regHiragana = new System.Text.RegularExpressions.Regex(@"^[ぁ-ん!ー]+$");
+                        System.Text.RegularExpressions.Regex regHiragana = new System.Text.RegularExpressions.Regex(@"^[ぁ-んー]+$");
                         if (regHiragana.IsMatch(this.Text) == false)
                         {
                             errorMessage = "ひらがなのみ入力してください";
@@ -505,7 +506,7 @@ namespace FenmeLia.CustomControlLibrary
                         }
                         else
                         {
-                            tempStr = this.Text;
+                            tempStr = int.TryParse(this.Text, NumberStyles.Currency, null, out int value) ? value.ToString() : this.Text;
                         }
                         System.Text.RegularExpressions.Regex regCurrency = new System.Text.RegularExpressions.Regex(@"^[0-9]+$");
                         if (regCurrency.IsMatch(tempStr) == false)

@@ -68,6 +68,7 @@ namespace FenmeLia.Tests
         public void IniFileKeepsOtherKeysAndReadsBackWhatIsWritten()
         {
             using var dir = new TempDir();
+            using var culture = new CultureScope("de-DE");      // decimal comma: the file keeps the dot
             Def.Initialize();
             // FormMain.IniFileWrite uses only Def: call it on an instance without a window
             var form = FormatterServices.GetUninitializedObject(typeof(FormMain));
@@ -88,6 +89,7 @@ namespace FenmeLia.Tests
             Assert.Equal("kept", ini.GetString("COM", "Other", ""));
             Assert.Equal("残す", ini.GetString("USER", "Note", ""));
             Assert.Equal(1, File.ReadAllLines(path, System.Text.Encoding.GetEncoding("Shift-JIS")).Count(l => l == "[COM]"));
+            Assert.Equal("0.5", ini.GetString("MEAS", "Sampling", ""));
 
             Util.SetupIniFile();
             Assert.Equal(new[] { "/dev/ttyUSB0", "/dev/ttyUSB1" }, Def.ComPortName);

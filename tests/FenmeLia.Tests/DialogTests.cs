@@ -106,6 +106,25 @@ namespace FenmeLia.Tests
             Assert.Equal(refused, e.Cancel);
         }
 
+        // The input kinds that no window of the program sets yet, on a box of their own.
+        [Fact]
+        public void CurrencyAndHalfWidthKanaInputs()
+        {
+            using (new CultureScope("ja-JP"))   // currency symbol ￥ here, not a backslash
+            {
+                var box = new CustomTextBox { CheckedKind = InputCheckedKind.Currency, CurrencyValue = 1234 };
+                Assert.Equal(1234, box.CurrencyValue);
+                Assert.True(box.InputCheck(out _));
+                Priv.Call(box, "OnEnter", EventArgs.Empty);
+                Assert.Equal("1234", box.Text);
+                box.Text = "12345678901";       // more digits than the value holds
+                Priv.Call(box, "OnLeave", EventArgs.Empty);
+                Assert.Equal("12345678901", box.Text);
+            }
+            var kana = new CustomTextBox { CheckedKind = InputCheckedKind.HalfSizeKatakana, Text = "ｦｧｰﾊﾟ" };
+            Assert.True(kana.InputCheck(out _));
+        }
+
         [Fact]
         public void ReEnabledLimitShowsOwnChannel()
         {
@@ -154,7 +173,10 @@ namespace FenmeLia.Tests
 
             Assert.True(com.ComOpenCheck());
             Assert.Equal(("切断", true, false), (Btn(form, "BtnConnect").Text, Btn(form, "BtnEnable").Enabled, Btn(form, "BtnDisable").Enabled));
-            com.CloseCom();
+
+            Click(form, "BtnConnect");      // 切断 before start
+            Assert.False(com.ComOpenCheck());
+            Assert.Equal(("接続", false), (Btn(form, "BtnConnect").Text, Btn(form, "BtnEnable").Enabled));
         }
 
         [Fact]
@@ -171,7 +193,10 @@ namespace FenmeLia.Tests
             Click(form, "BtnDisable");
             Assert.Equal((true, false), (Btn(form, "BtnEnable").Enabled, Btn(form, "BtnDisable").Enabled));
             Assert.False(com.m_EnableRcvMeasData);
-            com.CloseCom();
+
+            Click(form, "BtnEnable");
+            Click(form, "BtnConnect");      // 切断 after start
+            Assert.False(com.ComOpenCheck());
         }
 
         [Theory]

@@ -56,11 +56,13 @@ namespace FenmeLia.Tests
             var com = Priv.Get<Com[]>(typeof(FormMain), "m_Com")[0];
             com.MeasermentStart();
             ComTest.Receive(com, ":" + Frame(1, 5) + "\r\n");
+            ComTest.Receive(com, ":" + Frame(2, 5, batt: "--.-") + "\r\n");
             Priv.Call(form, "realtimeTimer_Tick", form, EventArgs.Empty);
 
             var cells = Priv.Get<DataGridView>(form, "dataGridView1").Rows[0].Cells;
             Assert.Equal(new object[] { "ID1", 24.68, "kPaA", 24.68, 24.68, "3.6", 100 }, cells.Cast<DataGridViewCell>().Where(c => c.ColumnIndex != 2).Select(c => c.Value));
             Assert.Equal(Color.Red, cells[1].Style.BackColor);
+            Assert.Equal("--", Priv.Get<DataGridView>(form, "dataGridView1").Rows[1].Cells[6].Value);
             Assert.Equal(new[] { 24.68 }, Priv.Get<ScatterPlotList<double>[]>(form, "pointList")[0].Ys);
             Priv.Call(form, "計測停止ToolStripMenuItem_Click", form, EventArgs.Empty);
         }
@@ -90,9 +92,11 @@ namespace FenmeLia.Tests
         [Theory]
         [InlineData("+12.34", '3', "03.6", 12.34, "kPaA", "3.6")]
         [InlineData("-01.50", '4', "00.0", -1.5, "MPa", "24.0")]
+        [InlineData("+12.34", '3', "--.-", 12.34, "kPaA", "--")]   // no battery value
         public void ParsesValueSignUnitBattery(string val, char unit, string batt, double value, string unitName, string battery)
         {
             var cp = Meas();
+            Def.g_Csv_type = 1;     // type 1 also checks each frame's status (SetValue)
             Assert.True(Feed(cp, Frame(2, 7, val, unit, batt)));
             var d = Data.StructMeasData;
             Assert.Equal((value, unitName, battery, 100), (d.MeasData[1], d.Unit[1], d.Battery[1], d.rfLevel[1]));

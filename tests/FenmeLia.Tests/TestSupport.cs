@@ -53,6 +53,16 @@ namespace FenmeLia.Tests
         }
     }
 
+    // Runs a test's lines under another culture (number and currency formats).
+    sealed class CultureScope : IDisposable
+    {
+        readonly System.Globalization.CultureInfo m_Old = Thread.CurrentThread.CurrentCulture;
+
+        public CultureScope(string name) => Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+
+        public void Dispose() => Thread.CurrentThread.CurrentCulture = m_Old;
+    }
+
     // A linked pair of pseudo-terminals (socat): ProgramEnd for a Com object, DeviceEnd for the
     // test's device side. Needs LD_PRELOAD=stubs/serial/ptyshim.so, as .ci/run sets it.
     sealed class PtyPair : IDisposable
