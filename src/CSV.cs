@@ -8,8 +8,8 @@ internal class CSV
     {
         public CsvMeasDataInfo(int i,double measData,DateTime measTime)
         {
-            MeasData = new double[32];  //按分しないデータを生で保存する
-            MeasTime = new DateTime[32];
+            MeasData = new double[Common.Def.CH_MAX];  //按分しないデータを生で保存する
+            MeasTime = new DateTime[Common.Def.CH_MAX];
             MeasData[i] = measData;
             MeasTime[i] = measTime;
         }

@@ -79,12 +79,12 @@ namespace FenmeLia
         // CSV用 チャンネルデータからCSVへ記録するまでのカウンタ
         private int csv_cnt = 0;
         private int csv_No = 0;
-        private int[] rcv_cnt = Enumerable.Repeat<int>(0, 10+22).ToArray(); //ユニットごとのデータ落ち検出カウンタ　 新規データー落ちカウンター10に旧５＋オリジナル22の計32に変更
+        private int[] rcv_cnt = Enumerable.Repeat(0, Def.CH_MAX).ToArray(); //ユニットごとのデータ落ち検出カウンタ　 新規データー落ちカウンター10に旧５＋オリジナル22の計32に変更
 
 
 
         //加算平均用カウント
-        private int[] ave_cnt = new int[10+22]; //全32ch分
+        private int[] ave_cnt = new int[Def.CH_MAX]; //全32ch分
 
         //以下はCSV書き出し関係
         private string l_strFolderName = "";
@@ -687,7 +687,7 @@ namespace FenmeLia
                         break;
 
                     case CmdModeNo.None:
-                        if (rcvCmdData != ((char)0x15).ToString())
+                        if (rcvCmdData != Const.CODE_NAK.ToString())
                             flag = true;
                         break;
 
@@ -716,7 +716,7 @@ namespace FenmeLia
         {
             int intCmdDataLen = sndCmdData.Length;    //指令データの個数
             int intTotal = 0;       //加算した値
-            string strBccData = AC24;  //戻り値用文字列
+            string strBccData = "00";  //戻り値用文字列
 
 
             try
@@ -726,7 +726,7 @@ namespace FenmeLia
                 for (int i = 0; i < intCmdDataLen; i = i + BCC_DATA_LEN)
                 {
 
-                    intTotal = intTotal + Convert.ToInt32(sndCmdData.Substring(i, BCC_DATA_LEN), LOG_HEADER_LEN);
+                    intTotal = intTotal + Convert.ToInt32(sndCmdData.Substring(i, BCC_DATA_LEN), 16);
 
                 }
 
@@ -787,8 +787,8 @@ namespace FenmeLia
                 }
 
 
-                kanrinum = Convert.ToInt32(measCmdData.Substring(00, 2), LOG_HEADER_LEN);  //原本番号
-                sn = Convert.ToInt32(measCmdData.Substring(22, 2), LOG_HEADER_LEN);
+                kanrinum = Convert.ToInt32(measCmdData.Substring(00, 2), 16);  //原本番号
+                sn = Convert.ToInt32(measCmdData.Substring(22, 2), 16);
                 
 
                 for (i = 0; i < 40;)        //ヘッダー　前情報 4~　B,D
@@ -821,11 +821,11 @@ namespace FenmeLia
                 {
                     str = "+";
                 }
-                unitid = Convert.ToInt32(measCmdData.Substring(i - 4, 2), LOG_HEADER_LEN);    // ユニットid ROMの対応する場所を格納する
+                unitid = Convert.ToInt32(measCmdData.Substring(i - 4, 2), 16);    // ユニットid ROMの対応する場所を格納する
                 i = i + 2;      // データ部分 8~
                 for (; i < 80; i += 2)     // 数値を抜き出して文字列に格納
                 {
-                    if (Convert.ToInt32(measCmdData.Substring(i, 2), LOG_HEADER_LEN) >= 0x30)
+                    if (Convert.ToInt32(measCmdData.Substring(i, 2), 16) >= 0x30)
                     {
                         str = str + measCmdData.Substring(i + 1, 1);
                     }
@@ -847,7 +847,7 @@ namespace FenmeLia
                 }
 
                 i = i + 2;     // 単位の最初のデータtにいどう
-                unitname = Def.GetUnitName((char)Convert.ToInt32(measCmdData.Substring(i, 2), LOG_HEADER_LEN)) ;
+                unitname = Def.GetUnitName((char)Convert.ToInt32(measCmdData.Substring(i, 2), 16)) ;
                 i = i + 6;      // バッテリ部分までインデックスを進める
 
                 battvlt = measCmdData.Substring(i, 2) == "2D" ? "--" : measCmdData.Substring(i + 1, 1) + measCmdData.Substring(i + 3, 1) + measCmdData.Substring(i + 7, 1);    // "--.-"は電圧なし
@@ -1017,7 +1017,7 @@ namespace FenmeLia
             }
             catch (Exception e)
             {
-                if (e.HResult == -2147024882)
+                if (e.HResult == Data.E_OUTOFMEMORY)
                 {
                     Data.MeasDataLimitCount = true;
                 }
@@ -1327,11 +1327,11 @@ namespace FenmeLia
             {
                 if (rcvCmdData.Length == 1)
                 {
-                    if (rcvCmdData[0] == (char)0x06)
+                    if (rcvCmdData[0] == Const.CODE_ACK)
                     {
                         return true;
                     }
-                    else if (rcvCmdData[0] == (char)0x15)
+                    else if (rcvCmdData[0] == Const.CODE_NAK)
                     {
                         Common.Log.Write("ERROR:NAK Error, CMD_No:" + m_enumCmdModeNo.ToString());
                         return false;
@@ -1421,7 +1421,7 @@ namespace FenmeLia
                             }
                             for (j = (count + 4); j < (count+14); j += 2)     // 数値を抜き出して文字列に格納
                             {
-                                if (Convert.ToInt32(rcvCmdData.Substring(j, 2), LOG_HEADER_LEN) >= 0x30)
+                                if (Convert.ToInt32(rcvCmdData.Substring(j, 2), 16) >= 0x30)
                                 {
                                     measstr = measstr + rcvCmdData.Substring(j + 1, 1);
                                 }
@@ -1437,7 +1437,7 @@ namespace FenmeLia
 
                             }
 
-                            unitname = Def.GetUnitName((char)Convert.ToInt32(rcvCmdData.Substring(count+14, 2), LOG_HEADER_LEN)) ;
+                            unitname = Def.GetUnitName((char)Convert.ToInt32(rcvCmdData.Substring(count+14, 2), 16)) ;
 
                             status = rcvCmdData.Substring(count + 19, 1)+ "." + rcvCmdData.Substring(count + 21, 1);
 
@@ -1502,22 +1502,22 @@ namespace FenmeLia
                                 break;
                             case ID24:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].DeviceID = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].DeviceID = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case GP92:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].GroupNo = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].GroupNo = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case SGP92:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].sendGroupNo = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].sendGroupNo = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case ID92:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].DeviceID_920 = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].DeviceID_920 = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case SMP:
@@ -1527,17 +1527,17 @@ namespace FenmeLia
                                 break;
                             case PORT:
                                 datalen = rcvCmdData.Substring(6, 4);
-                                Device.DeviceReadData[m_ComDeviceNo].PortNo = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].PortNo = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case UN24:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].UnitID = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].UnitID = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case UN92:
                                 datalen = rcvCmdData.Substring(6, 2);
-                                Device.DeviceReadData[m_ComDeviceNo].UnitID_920 = Convert.ToInt32(datalen, LOG_HEADER_LEN);
+                                Device.DeviceReadData[m_ComDeviceNo].UnitID_920 = Convert.ToInt32(datalen, 16);
                                 flg = true;
                                 break;
                             case DVIF:

@@ -8,6 +8,6 @@ namespace FenmeLia
 {
     public partial class FormMain : Form
     {
-        private static Com[] m_Com = new Com[5];
+        private static Com[] m_Com = new Com[Const.COM_MAX];
     }
 }

@@ -475,7 +475,7 @@ namespace FenmeLia
                     }
                     if (s_sp[1] == "日時")
                     {
-                        for (int i = 0; i < 32; i++)
+                        for (int i = 0; i < Def.CH_MAX; i++)
                         {
                             pointList[i].Clear();
                         }

@@ -17,7 +17,7 @@ namespace FenmeLia
         private double plotX2;      // 1サンプルの幅(日)
         private CSV m_csv;
         private GetDeviceInfo m_getDeviceInfo = new GetDeviceInfo();
-        private ScottPlot.Plottable.ScatterPlotList<double>[] pointList = Enumerable.Range(0, 32).Select(_ => new ScottPlot.Plottable.ScatterPlotList<double>()).ToArray();
+        private ScottPlot.Plottable.ScatterPlotList<double>[] pointList = Enumerable.Range(0, Common.Def.CH_MAX).Select(_ => new ScottPlot.Plottable.ScatterPlotList<double>()).ToArray();
 
         public FormMain()
         {
@@ -284,7 +284,7 @@ namespace FenmeLia
                 Common.Def.g_chk_ManuSamp = GetBool("手動サンプリング", "g_chk_ManuSamp", Common.Def.g_chk_ManuSamp);
                 Common.Def.g_Csv_type = inif.GetInt("CSV保存形式", "g_Csv_type", Common.Def.g_Csv_type);
                 Common.Def.g_RecordMax = inif.GetInt("最大データ保持数", "g_RecordMax", Common.Def.g_RecordMax);
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     string n = "[" + i.ToString() + "]";
                     Common.Def.g_chan_id_list[i] = inif.GetInt("チャンネルID設定", "g_chan_id_list" + n, Common.Def.g_chan_id_list[i]);
@@ -328,12 +328,12 @@ namespace FenmeLia
                 inif.WriteString("CSVファイルパス", "LogDirPath", Common.Def.LogDirPath ?? "");
 
                 inif.WriteString("最大チャンネル数", "g_maxChannel", Common.Def.g_maxChannel.ToString() ?? "");
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("チャンネルID設定", "g_chan_id_list[" + i.ToString() + "]", Common.Def.g_chan_id_list[i].ToString() ?? "");
                 }
                 inif.WriteString("グラフ表示数", "g_Graph_Count", Common.Def.g_Graph_Count.ToString() ?? "");
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("グラフ表示チャンネル設定", "graph_list[" + i.ToString() + "]", Common.Def.graph_list[i].ToString() ?? "");
                 }
@@ -373,51 +373,51 @@ namespace FenmeLia
                 inif.WriteString("手動サンプリング", "g_chk_ManuSamp", Common.Def.g_chk_ManuSamp.ToString() ?? "");
                 inif.WriteString("CSV保存形式", "g_Csv_type", Common.Def.g_Csv_type.ToString() ?? "");
                 inif.WriteString("最大データ保持数", "g_RecordMax", Common.Def.g_RecordMax.ToString() ?? "");
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("単位自動", "g_AutoTaniChecked[" + i.ToString() + "]", Common.Def.g_AutoTaniChecked[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("上限値", "g_sglUpperLimit[" + i.ToString() + "]", Common.Def.g_sglUpperLimit[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("下限値", "g_sglLowerLimit[" + i.ToString() + "]", Common.Def.g_sglLowerLimit[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("上限値オン", "g_chkUpperLimit[" + i.ToString() + "]", Common.Def.g_chkUpperLimit[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("下限値オン", "g_chkLowerLimit[" + i.ToString() + "]", Common.Def.g_chkLowerLimit[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("オフセット1", "g_sglOff1Val[" + i.ToString() + "]", Common.Def.g_sglOff1Val[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("オフセット2", "g_sglOff2Val[" + i.ToString() + "]", Common.Def.g_sglOff2Val[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("小数制限", "g_intDispPoint[" + i.ToString() + "]", Common.Def.g_intDispPoint[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("単位", "g_strMenuTani[" + i.ToString() + "]", Common.Def.g_strMenuTani[i] ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("単位コメント", "g_strTaniComment[" + i.ToString() + "]", Common.Def.g_strTaniComment[i] ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("係数", "g_sglKeisuVal[" + i.ToString() + "]", Common.Def.g_sglKeisuVal[i].ToString() ?? "");
                 }
-                for (i = 0; i < 32; i++)
+                for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
                     inif.WriteString("電池電圧低下警告", "g_sglBattLevelLimit[" + i.ToString() + "]", Common.Def.g_sglBattLevelLimit[i].ToString() ?? "");
                 }
@@ -433,7 +433,7 @@ namespace FenmeLia
                 inif.WriteString("File", "CsvName", Common.Def.CsvFileName ?? "");
                 inif.WriteString("File", "LogName", Common.Def.LogFileName ?? "");
 
-                for (int iLoop = 0; iLoop < 5; iLoop++)
+                for (int iLoop = 0; iLoop < Common.Const.COM_MAX; iLoop++)
                 {
                     if (iLoop < Common.Def.ComPortName.Count)
                     {

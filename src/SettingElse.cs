@@ -17,7 +17,7 @@ namespace FenmeLia
     {
         private string[] PatxtBox = Enumerable.Repeat("0", 128).ToArray();
         private string[] VAtxtBox = Enumerable.Repeat("0", 128).ToArray();
-        private int[] slct = Enumerable.Repeat(1, 32).ToArray();
+        private int[] slct = Enumerable.Repeat(1, Def.CH_MAX).ToArray();
 
         private const int C_TANI = 1;
         private const int C_COMMENT = 2;

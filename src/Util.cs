@@ -24,7 +24,7 @@ namespace FenmeLia
                 Def.CsvFileName = iniFile.GetString("File", "CsvName", "");
                 Def.LogFileName = iniFile.GetString("File", "LogName", "");
 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < Const.COM_MAX; i++)
                 {
                     string tempstr = iniFile.GetString("COM", $"ComPort{i + 1}", "");
                     if (tempstr != "") { Def.ComPortName.Add(tempstr); }

@@ -44,41 +44,41 @@ namespace FenmeLia.Common
 
             public MeasDataInfo(int i)
             {
-                rfLevel = new int[32];
-                rfLevelPast = new int[32];
-                rfLevelFuture = new int[32];
+                rfLevel = new int[Def.CH_MAX];
+                rfLevelPast = new int[Def.CH_MAX];
+                rfLevelFuture = new int[Def.CH_MAX];
 
-                Ave = new double[32];
-                AvePast = new double[32];
-                AveFuture = new double[32];
+                Ave = new double[Def.CH_MAX];
+                AvePast = new double[Def.CH_MAX];
+                AveFuture = new double[Def.CH_MAX];
 
-                MeasData = new double[32];
-                MeasDataPast = new double[32];
-                MeasDataFuture = new double[32];
+                MeasData = new double[Def.CH_MAX];
+                MeasDataPast = new double[Def.CH_MAX];
+                MeasDataFuture = new double[Def.CH_MAX];
 
-                Unit = new string[32];
-                UnitPast = new string[32];
-                UnitFuture = new string[32];
+                Unit = new string[Def.CH_MAX];
+                UnitPast = new string[Def.CH_MAX];
+                UnitFuture = new string[Def.CH_MAX];
 
-                Battery = new string[32];
-                BatteryPast = new string[32];
-                BatteryFuture = new string[32];
+                Battery = new string[Def.CH_MAX];
+                BatteryPast = new string[Def.CH_MAX];
+                BatteryFuture = new string[Def.CH_MAX];
 
-                MaxVal = new double[32];
-                MinVal = new double[32];
+                MaxVal = new double[Def.CH_MAX];
+                MinVal = new double[Def.CH_MAX];
 
-                MeasTime = new DateTime[32];
-                MeasTimePast = new DateTime[32];
-                MeasTimeFuture = new DateTime[32];
+                MeasTime = new DateTime[Def.CH_MAX];
+                MeasTimePast = new DateTime[Def.CH_MAX];
+                MeasTimeFuture = new DateTime[Def.CH_MAX];
 
-                dropcount = new int[32];
-                dropcountPast = new int[32];
-                dropcountFuture = new int[32];
+                dropcount = new int[Def.CH_MAX];
+                dropcountPast = new int[Def.CH_MAX];
+                dropcountFuture = new int[Def.CH_MAX];
 
-                idealcount = new int[32];
+                idealcount = new int[Def.CH_MAX];
 
-                rcv_now = Enumerable.Repeat(false, 32).ToArray();
-                rcv_future = Enumerable.Repeat(false, 32).ToArray();
+                rcv_now = Enumerable.Repeat(false, Def.CH_MAX).ToArray();
+                rcv_future = Enumerable.Repeat(false, Def.CH_MAX).ToArray();
             }
             public void InitPast(int i)
             {
@@ -171,11 +171,11 @@ namespace FenmeLia.Common
 
             public CsvDataInfo(int i)
             {
-                CsvData = new string[32];
-                CsvConvertData = new string[32];
-                CsvBatt = new string[32];
-                CsvrfLevel = new string[32];
-                CsvErr = new string[32];
+                CsvData = new string[Def.CH_MAX];
+                CsvConvertData = new string[Def.CH_MAX];
+                CsvBatt = new string[Def.CH_MAX];
+                CsvrfLevel = new string[Def.CH_MAX];
+                CsvErr = new string[Def.CH_MAX];
             }
 
             public void CsvDataAdd(int i, string MeasData, string Batt, string Level, string err)

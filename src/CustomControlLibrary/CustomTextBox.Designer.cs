@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace FenmeLia.CustomControlLibrary
 {
-    class CustomTexBox
+    partial class CustomTextBox
     {
         private IContainer components;
         #region コンポーネント デザイナで生成されたコード

@@ -8,7 +8,7 @@ namespace FenmeLia.CustomControlLibrary
     /// <summary>
     /// 入力支援機能付きのTexBox
     /// </summary>
-    public class CustomTextBox : TextBox
+    public partial class CustomTextBox : TextBox
     {
         private const int WM_PASTE = 0x302;
         private ErrorProvider errorProvider;
