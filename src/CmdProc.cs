@@ -122,7 +122,7 @@ namespace FenmeLia
 
         private CmdModeNo m_enumCmdModeNo = CmdModeNo.Meas;
         public int m_ComDeviceNo;
-        public static int hdhdhdh = 0;
+        public static int idealcountReset = 0;
 
         /// <summary>
         /// 送受信モードの指定（送受信前に実行必要）
@@ -943,7 +943,7 @@ namespace FenmeLia
                         {
                             StructMeasData.addNow(chcnt, sn, measdata, ave, unitname, battvlt, dtTime, max, min, drop);
                             StructMeasData.idealcount[chcnt] = unitid;
-                            hdhdhdh = 1;
+                            idealcountReset = 1;
                         }
 
                     }

@@ -26,7 +26,7 @@ namespace FenmeLia
         /// <summary>
         /// COMコンボボックスの要素を定義するクラス
         /// </summary>
-        private class BuadRateItem
+        private class BaudRateItem
         {
             private string m_name = "";
             private int m_value = 0;
@@ -93,7 +93,7 @@ namespace FenmeLia
             /// <returns></returns>
             public override string ToString()
             {
-                // Same pattern as BuadRateItem: the combo box shows the name, and the Handshake
+                // Same pattern as BaudRateItem: the combo box shows the name, and the Handshake
                 // value travels with the item.
                 return this.m_name;
             }
@@ -115,20 +115,20 @@ namespace FenmeLia
             {
                 // Items go in a fixed order, so index 0 is 4800, 1 is 9600, 2 is 19200 and 3 is
                 // 115200.
-                BuadRateItem item = new BuadRateItem { NAME = "4800bps", BAUDRATE = 4800 };
+                BaudRateItem item = new BaudRateItem { NAME = "4800bps", BAUDRATE = 4800 };
                 this.CmbBaudRate.Items.Add(item);
             }
 
             {
-                BuadRateItem item = new BuadRateItem { NAME = "9600bps", BAUDRATE = 9600 };
+                BaudRateItem item = new BaudRateItem { NAME = "9600bps", BAUDRATE = 9600 };
                 this.CmbBaudRate.Items.Add(item);
             }
             {
-                BuadRateItem item = new BuadRateItem { NAME = "19200bps", BAUDRATE = 19200 };
+                BaudRateItem item = new BaudRateItem { NAME = "19200bps", BAUDRATE = 19200 };
                 this.CmbBaudRate.Items.Add(item);
             }
             {
-                BuadRateItem item = new BuadRateItem { NAME = "115200bps", BAUDRATE = 115200 };
+                BaudRateItem item = new BaudRateItem { NAME = "115200bps", BAUDRATE = 115200 };
                 this.CmbBaudRate.Items.Add(item);
             }
 

@@ -2,7 +2,6 @@ using System;
 
 using Microsoft.Win32;
 using FenmeLia.Common;
-using GdiTimer = System.Threading.Timer;
 
 using System.Text;
 using System.Windows.Forms;
@@ -70,7 +69,7 @@ namespace FenmeLia
 
         private void デバイス読み込みToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            bool fag = true;
+            bool allOpen = true;
             int modeType = 0;
 
             for (int i = 0; i < Def.ComPortName.Count; i++)
@@ -82,7 +81,7 @@ namespace FenmeLia
                 }
                 if (m_Com[i].ComOpenCheck() == false)
                 {
-                    fag = false;
+                    allOpen = false;
                 }
                 else
                 {
@@ -92,9 +91,9 @@ namespace FenmeLia
             if (modeType == 0)
                 return;
 
-            if(fag)
+            if(allOpen)
             {
-                m_getDeviceInfo.GatInfo(m_Com);
+                m_getDeviceInfo.GetInfo(m_Com);
                 this.GetDeviceInfoTimer.Enabled = true;
 
                 var menu = (ToolStripMenuItem)sender;
@@ -145,7 +144,7 @@ namespace FenmeLia
             FormMode frmMode = new FormMode();
             frmMode.SetComInfo(m_Com);
 
-            bool fag = true;
+            bool allOpen = true;
             int modeType = 0;
 
             for (int i = 0; i < Def.ComPortName.Count; i++)
@@ -158,7 +157,7 @@ namespace FenmeLia
                 }
                 if (m_Com[i].ComOpenCheck() == false)
                 {
-                    fag = false;
+                    allOpen = false;
                 }
                 else
                 {
@@ -171,7 +170,7 @@ namespace FenmeLia
                 return;
             }
 
-            if (fag)
+            if (allOpen)
             {
                 frmMode.ShowDialog();
             }

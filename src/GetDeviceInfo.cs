@@ -21,7 +21,7 @@ namespace FenmeLia
         public STATE Stat;
 
         // デバイス情報の読み込み開始
-        public void GatInfo(Com[] com)
+        public void GetInfo(Com[] com)
         {
             Stat = STATE.WAIT;
             Task.Run(() => Stat = ReadInfo(com));

@@ -95,44 +95,43 @@ namespace FenmeLia
 
             for (i = 0; i <= Def.g_maxChannel; i++)
             {
-                string gtxtBox8, gtxtBox9, gtxtBox4, gtxtBox5;
-                string gtxtBox11;
+                string lowerText, battText, off1Text, off2Text;
+                string upperText;
                 if (Def.g_chkUpperLimit[i] == 0)
                 {
-                    gtxtBox11 = "無効";
+                    upperText = "無効";
                 }
                 else
                 {
-                    gtxtBox11 = Def.g_sglUpperLimit[i].ToString();
+                    upperText = Def.g_sglUpperLimit[i].ToString();
                 }
 
                 if (Def.g_chkLowerLimit[i] == 0)
                 {
-                    gtxtBox8 = "無効";
+                    lowerText = "無効";
                 }
                 else
                 {
-                    gtxtBox8 = Def.g_sglLowerLimit[i].ToString();
+                    lowerText = Def.g_sglLowerLimit[i].ToString();
                 }
 
-                gtxtBox9 = Def.g_sglBattLevelLimit[i].ToString();
-                gtxtBox4 = Def.g_sglOff1Val[i].ToString();
-                gtxtBox5 = Def.g_sglOff2Val[i].ToString();
-                string gtxtBox12 = "";                
-                gtxtBox12 = Val(Def.g_intDispPoint[i].ToString()) < 0.0 ? "無効" : Val(Def.g_intDispPoint[i].ToString()).ToString();
+                battText = Def.g_sglBattLevelLimit[i].ToString();
+                off1Text = Def.g_sglOff1Val[i].ToString();
+                off2Text = Def.g_sglOff2Val[i].ToString();
+                string pointText = Val(Def.g_intDispPoint[i].ToString()) < 0.0 ? "無効" : Val(Def.g_intDispPoint[i].ToString()).ToString();
 
                 dataGridView1.Rows.Add(new object[] { 
                      "ch" + Strings.Format(i+1) , 
                      Def.g_strMenuTani[i],
                      Def.g_strTaniComment[i],
                      Def.g_sglKeisuVal[i],
-                     gtxtBox4,
-                     gtxtBox5, 
+                     off1Text,
+                     off2Text, 
                      "変換...", 
-                     gtxtBox11, 
-                     gtxtBox8,
-                     gtxtBox9 ,
-                     gtxtBox12
+                     upperText, 
+                     lowerText,
+                     battText ,
+                     pointText
 
                 });
                 

@@ -12,7 +12,7 @@ namespace FenmeLia.Common
         public bool Log_cmp = false;
         private string m_Command = "";
         private const int WAIT_STX = 0;
-        private const int WATT_ETX = 1;
+        private const int WAIT_ETX = 1;
         private const int WAIT_BCC = 2;
 
         public bool m_EnableRcvMeasData;
@@ -451,10 +451,10 @@ namespace FenmeLia.Common
                         case WAIT_STX:
                             if (cRcvChar == ':')
                             {
-                                m_WaitRcvMode = WATT_ETX;
+                                m_WaitRcvMode = WAIT_ETX;
                             }
                             break;
-                        case WATT_ETX:
+                        case WAIT_ETX:
                             if (cRcvChar == '\n')
                             {
                                 m_WaitRcvMode = WAIT_STX;

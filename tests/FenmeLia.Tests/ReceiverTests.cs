@@ -94,7 +94,7 @@ namespace FenmeLia.Tests
         [Theory]
         [InlineData(true, "END")]
         [InlineData(false, "ERROR")]
-        public void GatInfoReadsEveryItem(bool answer, string end)
+        public void GetInfoReadsEveryItem(bool answer, string end)
         {
             Def.Initialize();
             Def.ComRetryCount = 0;
@@ -103,7 +103,7 @@ namespace FenmeLia.Tests
             Com com = OpenCom(pty);
             if (answer) Responder(pty);
             var info = new GetDeviceInfo();
-            info.GatInfo(new[] { com });
+            info.GetInfo(new[] { com });
             for (int i = 0; i < 300 && info.Stat == GetDeviceInfo.STATE.WAIT; i++) Thread.Sleep(10);
             Assert.Equal(end, info.Stat.ToString());
             Assert.Equal(answer ? 0x11 : 0, Device.DeviceReadData[0].UnitID_920);
