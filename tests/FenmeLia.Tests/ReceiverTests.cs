@@ -98,6 +98,7 @@ namespace FenmeLia.Tests
         {
             Def.Initialize();
             Def.ComRetryCount = 0;
+            Def.ComTimeOut = 1;     // another test may leave a longer one
             Device.DeviceReadData = new Device.DeviceInfo[Const.COM_MAX];
             using var pty = new PtyPair();
             Com com = OpenCom(pty);
