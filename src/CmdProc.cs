@@ -916,7 +916,7 @@ namespace FenmeLia
                     {
 
                         //データ欠落数をカウント
-                        drop = unitid - rcv_cnt[(int)(chcnt)];
+                        drop = unitid - rcv_cnt[chcnt];
                         if (drop > 1)
                         {
 
@@ -1004,7 +1004,7 @@ namespace FenmeLia
 
                 }
 
-                rcv_cnt[(int)(chcnt)] = unitid;       //カウンター格納
+                rcv_cnt[chcnt] = unitid;       //カウンター格納
 
                 flg = true;
 
@@ -1354,8 +1354,6 @@ namespace FenmeLia
                         AscToStr((rcvCmdData.Substring(66, 4)), 4);
                         Common.Data.StructLogData.MeasTime = DateTime.ParseExact(str4, "yyyyMMddHHmmss", null);
 
-
-                        str3 = AscToStr((rcvCmdData.Substring(70, 4)), 4);
 
                         Common.Data.StructLogData.Sampling = int.Parse(AscToStr((rcvCmdData.Substring(70, 4)), 4));
 

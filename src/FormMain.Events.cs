@@ -359,9 +359,9 @@ namespace FenmeLia
                 float offsetY = 20;
 
                 if (screenBmp.Width > e.Graphics.VisibleClipBounds.Width)
-                    resize = (float)e.Graphics.VisibleClipBounds.Width / screenBmp.Width;
+                    resize = e.Graphics.VisibleClipBounds.Width / screenBmp.Width;
                 if ((screenBmp.Height + offsetY) * resize > e.Graphics.VisibleClipBounds.Height)
-                    resize = (float)e.Graphics.VisibleClipBounds.Height / (screenBmp.Height + offsetY);
+                    resize = e.Graphics.VisibleClipBounds.Height / (screenBmp.Height + offsetY);
 
                 e.Graphics.DrawImage(screenBmp, 0, offsetY, screenBmp.Width * resize, screenBmp.Height * resize);
             }
@@ -415,13 +415,13 @@ namespace FenmeLia
             string read_wave;
             int data_cnt = 0;
             int blank_count = 0;
-            int chl_max = 0; ;
+            int chl_max = 0;
             bool read_start = false;
             bool get_end = false;
 
             int sample = 0;
 
-            double d_time = 0.0; ;
+            double d_time = 0.0;
 
             double[] time_array = new double[2];
 

@@ -327,83 +327,83 @@ namespace FenmeLia
                 inif.WriteString("CSVファイルパス", "g_strSaveDirPath", Common.Def.g_strSaveDirPath ?? "");
                 inif.WriteString("CSVファイルパス", "LogDirPath", Common.Def.LogDirPath ?? "");
 
-                inif.WriteString("最大チャンネル数", "g_maxChannel", Common.Def.g_maxChannel.ToString() ?? "");
+                inif.WriteString("最大チャンネル数", "g_maxChannel", Common.Def.g_maxChannel.ToString());
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("チャンネルID設定", "g_chan_id_list[" + i.ToString() + "]", Common.Def.g_chan_id_list[i].ToString() ?? "");
+                    inif.WriteString("チャンネルID設定", "g_chan_id_list[" + i.ToString() + "]", Common.Def.g_chan_id_list[i].ToString());
                 }
-                inif.WriteString("グラフ表示数", "g_Graph_Count", Common.Def.g_Graph_Count.ToString() ?? "");
+                inif.WriteString("グラフ表示数", "g_Graph_Count", Common.Def.g_Graph_Count.ToString());
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("グラフ表示チャンネル設定", "graph_list[" + i.ToString() + "]", Common.Def.graph_list[i].ToString() ?? "");
+                    inif.WriteString("グラフ表示チャンネル設定", "graph_list[" + i.ToString() + "]", Common.Def.graph_list[i].ToString());
                 }
-                inif.WriteString("グラフ表示数", "g_Graph_DataCount", Common.Def.g_Graph_DataCount.ToString() ?? "");
+                inif.WriteString("グラフ表示数", "g_Graph_DataCount", Common.Def.g_Graph_DataCount.ToString());
                 for (i = 0; i < 4; i++)
                 {
-                    inif.WriteString("グラフスケール設定", "g_Graph_Scale[" + i.ToString() + "]", Common.Def.g_Graph_Scale[i].ToString() ?? "");
-                }
-                for (i = 0; i < 4; i++)
-                {
-                    inif.WriteString("グラフスケール設定", "g_Graph_HighScale[" + i.ToString() + "]", Common.Def.g_Graph_HighScale[i].ToString() ?? "");
+                    inif.WriteString("グラフスケール設定", "g_Graph_Scale[" + i.ToString() + "]", Common.Def.g_Graph_Scale[i].ToString());
                 }
                 for (i = 0; i < 4; i++)
                 {
-                    inif.WriteString("グラフスケール設定", "g_Graph_LowScale[" + i.ToString() + "]", Common.Def.g_Graph_LowScale[i].ToString() ?? "");
+                    inif.WriteString("グラフスケール設定", "g_Graph_HighScale[" + i.ToString() + "]", Common.Def.g_Graph_HighScale[i].ToString());
                 }
                 for (i = 0; i < 4; i++)
                 {
-                    inif.WriteString("グラフ上下限ライン", "g_Graph_Limit[" + i.ToString() + "]", Common.Def.g_Graph_Limit[i].ToString() ?? "");
+                    inif.WriteString("グラフスケール設定", "g_Graph_LowScale[" + i.ToString() + "]", Common.Def.g_Graph_LowScale[i].ToString());
                 }
                 for (i = 0; i < 4; i++)
                 {
-                    inif.WriteString("グラフ上下限ライン", "g_Graph_HighLimit[" + i.ToString() + "]", Common.Def.g_Graph_HighLimit[i].ToString() ?? "");
+                    inif.WriteString("グラフ上下限ライン", "g_Graph_Limit[" + i.ToString() + "]", Common.Def.g_Graph_Limit[i].ToString());
                 }
                 for (i = 0; i < 4; i++)
                 {
-                    inif.WriteString("グラフ上下限ライン", "g_Graph_LowLimit[" + i.ToString() + "]", Common.Def.g_Graph_LowLimit[i].ToString() ?? "");
+                    inif.WriteString("グラフ上下限ライン", "g_Graph_HighLimit[" + i.ToString() + "]", Common.Def.g_Graph_HighLimit[i].ToString());
+                }
+                for (i = 0; i < 4; i++)
+                {
+                    inif.WriteString("グラフ上下限ライン", "g_Graph_LowLimit[" + i.ToString() + "]", Common.Def.g_Graph_LowLimit[i].ToString());
                 }
                 for (i = 0; i < 4; i++)
                 {
                     inif.WriteString("グラフY軸設定", "Def.g_Graph_Ytext[" + i.ToString() + "]", Common.Def.g_Graph_Ytext[i] ?? "");
                 }
-                inif.WriteString("画像表示数", "g_maxPicture", Common.Def.g_maxPicture.ToString() ?? "");
-                inif.WriteString("電波強度低下警告", "g_sglRFlevelLimit", Common.Def.g_sglRFlevelLimit.ToString() ?? "");
-                inif.WriteString("欠落データ表示保持", "g_chk_HoldDropVal", Common.Def.g_chk_HoldDropVal.ToString() ?? "");
-                inif.WriteString("欠落検出回数", "g_intDropCnt", Common.Def.g_intDropCnt.ToString() ?? "");
-                inif.WriteString("手動サンプリング", "g_chk_ManuSamp", Common.Def.g_chk_ManuSamp.ToString() ?? "");
-                inif.WriteString("CSV保存形式", "g_Csv_type", Common.Def.g_Csv_type.ToString() ?? "");
-                inif.WriteString("最大データ保持数", "g_RecordMax", Common.Def.g_RecordMax.ToString() ?? "");
+                inif.WriteString("画像表示数", "g_maxPicture", Common.Def.g_maxPicture.ToString());
+                inif.WriteString("電波強度低下警告", "g_sglRFlevelLimit", Common.Def.g_sglRFlevelLimit.ToString());
+                inif.WriteString("欠落データ表示保持", "g_chk_HoldDropVal", Common.Def.g_chk_HoldDropVal.ToString());
+                inif.WriteString("欠落検出回数", "g_intDropCnt", Common.Def.g_intDropCnt.ToString());
+                inif.WriteString("手動サンプリング", "g_chk_ManuSamp", Common.Def.g_chk_ManuSamp.ToString());
+                inif.WriteString("CSV保存形式", "g_Csv_type", Common.Def.g_Csv_type.ToString());
+                inif.WriteString("最大データ保持数", "g_RecordMax", Common.Def.g_RecordMax.ToString());
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("単位自動", "g_AutoTaniChecked[" + i.ToString() + "]", Common.Def.g_AutoTaniChecked[i].ToString() ?? "");
+                    inif.WriteString("単位自動", "g_AutoTaniChecked[" + i.ToString() + "]", Common.Def.g_AutoTaniChecked[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("上限値", "g_sglUpperLimit[" + i.ToString() + "]", Common.Def.g_sglUpperLimit[i].ToString() ?? "");
+                    inif.WriteString("上限値", "g_sglUpperLimit[" + i.ToString() + "]", Common.Def.g_sglUpperLimit[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("下限値", "g_sglLowerLimit[" + i.ToString() + "]", Common.Def.g_sglLowerLimit[i].ToString() ?? "");
+                    inif.WriteString("下限値", "g_sglLowerLimit[" + i.ToString() + "]", Common.Def.g_sglLowerLimit[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("上限値オン", "g_chkUpperLimit[" + i.ToString() + "]", Common.Def.g_chkUpperLimit[i].ToString() ?? "");
+                    inif.WriteString("上限値オン", "g_chkUpperLimit[" + i.ToString() + "]", Common.Def.g_chkUpperLimit[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("下限値オン", "g_chkLowerLimit[" + i.ToString() + "]", Common.Def.g_chkLowerLimit[i].ToString() ?? "");
+                    inif.WriteString("下限値オン", "g_chkLowerLimit[" + i.ToString() + "]", Common.Def.g_chkLowerLimit[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("オフセット1", "g_sglOff1Val[" + i.ToString() + "]", Common.Def.g_sglOff1Val[i].ToString() ?? "");
+                    inif.WriteString("オフセット1", "g_sglOff1Val[" + i.ToString() + "]", Common.Def.g_sglOff1Val[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("オフセット2", "g_sglOff2Val[" + i.ToString() + "]", Common.Def.g_sglOff2Val[i].ToString() ?? "");
+                    inif.WriteString("オフセット2", "g_sglOff2Val[" + i.ToString() + "]", Common.Def.g_sglOff2Val[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("小数制限", "g_intDispPoint[" + i.ToString() + "]", Common.Def.g_intDispPoint[i].ToString() ?? "");
+                    inif.WriteString("小数制限", "g_intDispPoint[" + i.ToString() + "]", Common.Def.g_intDispPoint[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
@@ -415,18 +415,18 @@ namespace FenmeLia
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("係数", "g_sglKeisuVal[" + i.ToString() + "]", Common.Def.g_sglKeisuVal[i].ToString() ?? "");
+                    inif.WriteString("係数", "g_sglKeisuVal[" + i.ToString() + "]", Common.Def.g_sglKeisuVal[i].ToString());
                 }
                 for (i = 0; i < Common.Def.CH_MAX; i++)
                 {
-                    inif.WriteString("電池電圧低下警告", "g_sglBattLevelLimit[" + i.ToString() + "]", Common.Def.g_sglBattLevelLimit[i].ToString() ?? "");
+                    inif.WriteString("電池電圧低下警告", "g_sglBattLevelLimit[" + i.ToString() + "]", Common.Def.g_sglBattLevelLimit[i].ToString());
                 }
 
-                inif.WriteString("上限色", "g_col_UpperLimitBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_UpperLimitBkCol).ToString() ?? "");
-                inif.WriteString("下限色", "g_col_LowerLimitBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_LowerLimitBkCol).ToString() ?? "");
-                inif.WriteString("電池上限色", "g_col_BattBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_BattBkCol).ToString() ?? "");
+                inif.WriteString("上限色", "g_col_UpperLimitBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_UpperLimitBkCol).ToString());
+                inif.WriteString("下限色", "g_col_LowerLimitBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_LowerLimitBkCol).ToString());
+                inif.WriteString("電池上限色", "g_col_BattBkCol", System.Drawing.ColorTranslator.ToOle(Common.Def.g_col_BattBkCol).ToString());
 
-                inif.WriteString("移動平均値", "g_ave_max", Common.Def.g_ave_max.ToString() ?? "");
+                inif.WriteString("移動平均値", "g_ave_max", Common.Def.g_ave_max.ToString());
 
                 inif.WriteString("File", "SaveDir", Common.Def.CsvDirPath ?? "");
                 inif.WriteString("File", "SaveLogDir", Common.Def.LogDirPath ?? "");
@@ -446,26 +446,26 @@ namespace FenmeLia
                     }
                 }
 
-                inif.WriteString("COM", "TimeOut", Common.Def.ComTimeOut.ToString() ?? "");
-                inif.WriteString("COM", "RetryCount", Common.Def.ComRetryCount.ToString() ?? "");
+                inif.WriteString("COM", "TimeOut", Common.Def.ComTimeOut.ToString());
+                inif.WriteString("COM", "RetryCount", Common.Def.ComRetryCount.ToString());
 
                 inif.WriteString("MEAS", "Term", Common.Def.TermName ?? "");
-                inif.WriteString("MEAS", "RangeSelect", Common.Def.RangeSelect.ToString() ?? "");
-                inif.WriteString("MEAS", "RangeHi", Common.Def.RangeHi.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
-                inif.WriteString("MEAS", "RangeLo", Common.Def.RangeLo.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
-                inif.WriteString("MEAS", "UnitSelect", Common.Def.UnitSelect.ToString() ?? "");
+                inif.WriteString("MEAS", "RangeSelect", Common.Def.RangeSelect.ToString());
+                inif.WriteString("MEAS", "RangeHi", Common.Def.RangeHi.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                inif.WriteString("MEAS", "RangeLo", Common.Def.RangeLo.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                inif.WriteString("MEAS", "UnitSelect", Common.Def.UnitSelect.ToString());
                 inif.WriteString("MEAS", "UnitName", Common.Def.UnitName ?? "");
                 inif.WriteString("MEAS", "UnitManualName", Common.Def.UnitManualName ?? "");
-                inif.WriteString("MEAS", "SamplingSelect", Common.Def.SamplingSelect.ToString() ?? "");
-                inif.WriteString("MEAS", "Sampling", Common.Def.SamplingRate.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
-                inif.WriteString("MEAS", "AveNum", Common.Def.AverageCount.ToString() ?? "");
-                inif.WriteString("MEAS", "Coefficient", Common.Def.Coefficient.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "");
-                inif.WriteString("MEAS", "LimitHi", Common.Def.LimitHi.ToString() ?? "");
-                inif.WriteString("MEAS", "LimitLo", Common.Def.LimitLo.ToString() ?? "");
-                inif.WriteString("MEAS", "MAX_", Common.Def.LimitLo.ToString() ?? "");
+                inif.WriteString("MEAS", "SamplingSelect", Common.Def.SamplingSelect.ToString());
+                inif.WriteString("MEAS", "Sampling", Common.Def.SamplingRate.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                inif.WriteString("MEAS", "AveNum", Common.Def.AverageCount.ToString());
+                inif.WriteString("MEAS", "Coefficient", Common.Def.Coefficient.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                inif.WriteString("MEAS", "LimitHi", Common.Def.LimitHi.ToString());
+                inif.WriteString("MEAS", "LimitLo", Common.Def.LimitLo.ToString());
+                inif.WriteString("MEAS", "MAX_", Common.Def.LimitLo.ToString());
 
-                inif.WriteString("ETC", "MaxDatas", Common.Def.MaxData.ToString() ?? "");
-                inif.WriteString("ETC", "EtcConf", Common.Def.EtcConf.ToString() ?? "");
+                inif.WriteString("ETC", "MaxDatas", Common.Def.MaxData.ToString());
+                inif.WriteString("ETC", "EtcConf", Common.Def.EtcConf.ToString());
                 rtn = true;
             }
             catch (System.FormatException ex)

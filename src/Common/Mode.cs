@@ -248,10 +248,10 @@ namespace FenmeLia.Common
 			{
 				case (int)OutPutMode.ASPL:
 				case (int)OutPutMode.SAPL:  //SAPL
-					ret = (Double)Def.GetSamplingRate(Mode1WriteData.SamplingRate);
+					ret = Def.GetSamplingRate(Mode1WriteData.SamplingRate);
 					break;
 				case (int)OutPutMode.diSP:  //diSP
-					ret = (Double)Def.GetSamplingRate(Mode1WriteData.DisplayRate);
+					ret = Def.GetSamplingRate(Mode1WriteData.DisplayRate);
 					break;
 				default:
 					ret = Def.SamplingRate;
@@ -292,7 +292,7 @@ namespace FenmeLia.Common
 			Double ret = 0.0;
 
 			//mode1
-			ret = (Double)Mode1WriteData.Mode3ScaleFull;
+			ret = Mode1WriteData.Mode3ScaleFull;
 			//RangeTermがPressAndCarbでScaleの表示がEnabledならmode2の値を使う
 			if ((Mode1WriteData.Mode3TremNo == 2) && (Mode2WriteData.ScaleEnable == 1))
 			{
@@ -315,12 +315,12 @@ namespace FenmeLia.Common
 			Double ret = 0.0;
 
 			//mode1
-			ret = (Double)Mode1WriteData.Mode3ScaleZero;
+			ret = Mode1WriteData.Mode3ScaleZero;
 			// The lower end is the smaller of the zero and minus settings. Example: zero 0 and
 			// minus -200 give -200, then -0.2 at decimal point 1.
 			if (Mode1WriteData.Mode3ScaleMinus < ret)
 			{
-				ret = (Double)Mode1WriteData.Mode3ScaleMinus;
+				ret = Mode1WriteData.Mode3ScaleMinus;
 			}
 
 			// When set, the compound gauge flag overrides the lower end just chosen and derives it
@@ -334,12 +334,12 @@ namespace FenmeLia.Common
 			if ((Mode1WriteData.Mode3TremNo == 2) && (Mode2WriteData.ScaleEnable == 1))
 			{
 				//mode2
-				ret = (Double)Mode2WriteData.ScaleZero;
+				ret = Mode2WriteData.ScaleZero;
 				// The mode 2 branch repeats the same minimum choice and compound override on mode
 				// 2 values, but still reads the compound flag from mode 1.
 				if (Mode2WriteData.ScaleMinus < ret)
 				{
-					ret = (Double)Mode2WriteData.ScaleMinus;
+					ret = Mode2WriteData.ScaleMinus;
 				}
 				if (Mode1WriteData.Mode3SelctCompoundGauge == 1)
 				{
@@ -454,7 +454,7 @@ namespace FenmeLia.Common
 			// end at 1.0, because the over factor is 1. Example: position 2 gives 1 / 100 = 0.01.
 			if (0 < decimalpoint)
 			{
-				ret = (Double)(1 / CalcDecimalpointOverMagnification(decimalpoint));
+				ret = 1 / CalcDecimalpointOverMagnification(decimalpoint);
 			}
 			return ret;
 		}
