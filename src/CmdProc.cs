@@ -158,7 +158,6 @@ namespace FenmeLia
         /// ５モード系
         /////////////////////////////////////////////////
 
-        ////////////////////OK
         public string Made70_Setting()
         {
             //DB識別コード
@@ -184,7 +183,6 @@ namespace FenmeLia
 
             return m_SendData;
         }
-        ////////////////////OK
         public string MadeDeviceRead(int i)
         {
             m_SendCmd = CMD_DB;

@@ -5,7 +5,7 @@ using FenmeLia.Common;
 
 using System.Text;
 using System.Windows.Forms;
-using System.Diagnostics;     //追加
+using System.Diagnostics;
 using System.Drawing;
 using Drawing = System.Drawing;
 using System.Drawing.Drawing2D;
@@ -16,7 +16,7 @@ using System.IO;
 using System.Threading;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using ScottPlot.Plottable;
-using System.Drawing.Printing;       // 追加（印刷用)
+using System.Drawing.Printing;       // 印刷用
 
 namespace FenmeLia
 {
