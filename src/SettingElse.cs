@@ -743,7 +743,7 @@ namespace FenmeLia
             if ((l_cellCol == C_COL_LO | l_cellCol == C_COL_HI) && dataGridView1.ReadOnly == false)
             {
                 // スペースバー押下時
-                if (e.KeyValue == 32)
+                if (e.KeyValue == (int)Keys.Space)
                 {
 
                     dataGridView1.Columns[l_cellCol].ReadOnly = true;
